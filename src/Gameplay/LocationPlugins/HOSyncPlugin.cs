@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+using Lime;
+using Kumquat;
+
+namespace MM6.Gameplay.LocationPlugins
+{
+	[ProtoContract]
+	public class HOSyncPlugin : Plugin
+	{
+		[ProtoContract]
+		private struct SyncData
+		{
+			[ProtoMember(1)]
+			public string LocationId;
+			[ProtoMember(2)]
+			public string WidgetId;
+			[ProtoMember(3)]
+			public string HOItemId;
+		}
+		
+		[ProtoMember(1)]
+		private List<SyncData> syncs = new List<SyncData>();
+		
+		/// <summary>
+		/// The key is the location type name, so SyncItem&lt;Foo&gt; looks up the location "Foo".
+		/// </summary>
+		public void SyncItem<T>(string widgetId, string hoItemId) where T : Location
+		{
+			string locId = typeof(T).Name;
+			var sync = new SyncData
+			{
+				LocationId = locId,
+				WidgetId = widgetId,
+				HOItemId = hoItemId
+			};
+			syncs.Add(sync);
+		}
+		
+		/// <summary>
+		/// On every entry each synced tool is taken, and the widget is hidden if the item was
+		/// already taken in the source location.
+		/// </summary>
+		public override void OnEnter ()
+		{
+			base.OnEnter ();
+			foreach (var sync in syncs)
+			{
+				Flags.TakeTool(sync.HOItemId);
+				var loc = The.Game.Locations[sync.LocationId];
+				// The cast throws if the node is not an Item.
+				var item = (Item)loc[sync.HOItemId];
+				if (item.IsTaken)
+				{
+					Location.Frame[sync.WidgetId].Visible = false;
+				}
+			}
+		}
+	}
+}

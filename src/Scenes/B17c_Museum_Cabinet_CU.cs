@@ -1,0 +1,26 @@
+using Lime;
+
+namespace MM6.Scenes
+{
+	/// <summary>
+	/// Wraps the museum cabinet close-up scene; the It cast assumes the root widget is a Frame.
+	/// </summary>
+	public class B17c_Museum_Cabinet_CU : ParsedWidget
+	{
+		public Lime.Frame It
+		{
+			get { return (Frame) Widget; }
+		}
+
+		public bool Visible
+		{
+			get { return Widget.Visible; }
+			set { Widget.Visible = value; }
+		}
+
+		public B17c_Museum_Cabinet_CU()
+		{
+			Widget = new Frame("Locations/Chapter_B/B17c_Museum_Cabinet_CU/B17c_Museum_Cabinet_CU.scene");
+		}
+	}
+}
