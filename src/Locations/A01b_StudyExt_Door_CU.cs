@@ -1,9 +1,7 @@
 using Lime;
 using Kumquat;
 using MM6.Gameplay;
-using MM6.Gameplay.ExceptionsPlugins;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Gameplay.Parameters;
 using ProtoBuf;
 using System.Collections.Generic;
 

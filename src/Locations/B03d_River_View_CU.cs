@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 using MM6.Gameplay;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Gameplay.CharacterDialog.CharacterDialogHelpers.Serialize;
-using MM6.Gameplay.CharacterDialog.CharacterDialogHelpers.Enum;
-using MM6.Gameplay.CharacterDialog.CharacterDialogHelpers.Nodes;
-using MM6.Gameplay.CharacterDialog.Widgets;
 using MM6.Scenes;
 using ProtoBuf;
 using Kumquat;

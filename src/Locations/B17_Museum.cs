@@ -5,7 +5,6 @@ using Lime;
 using Kumquat;
 using Sugar;
 using System.Collections;
-using MM6.Data;
 using MM6.Gameplay;
 using MM6.Gameplay.GoalHelpers;
 using MM6.Gameplay.LocationPlugins;

@@ -4,6 +4,7 @@ using Box2DX.Collision;
 using Box2DX.Common;
 using Box2DX.Dynamics;
 using Lime;
+using World = Box2DX.Dynamics.World;
 
 namespace MM6.Physics
 {

@@ -4,6 +4,7 @@ using Lime;
 using Sugar;
 using MM6.Gameplay;
 using MM6.Scenes;
+using MM6.Shell.Core;
 using System.IO;
 
 namespace MM6.Shell

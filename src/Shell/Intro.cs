@@ -1,7 +1,6 @@
 using Lime;
 using Kumquat;
 using MM6.Shell.Core;
-using MM6.ParsedScenes;
 
 namespace MM6.Shell
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MM6.Locations;
 using MM6.Gameplay;
-using MM6.Resources;
 using MM6.Scenes;
 using MM6.Shell.Core;
 using Lime;
@@ -26,7 +25,7 @@ namespace MM6.Shell
 
 			public Chapter Chapter { get { return Utils.GetChapter(LocationId); } }
 
-			public ScenarioHelpers.Step Step;
+			public Gameplay.ScenarioHelpers.Step Step;
 		}
 
 		private enum BulletState
@@ -372,13 +371,13 @@ namespace MM6.Shell
 			}
 		}
 
-		ScenarioHelpers.Step GetActiveLocationStep(string locationId)
+		Gameplay.ScenarioHelpers.Step GetActiveLocationStep(string locationId)
 		{
 			// It is active if
 			// It is directly active
 			// One of the paths forward has locations that are directly active
 
-			ScenarioHelpers.Step step = null;
+			Gameplay.ScenarioHelpers.Step step = null;
 			Scenario.ActiveLocationData activeLocationData = activeLocations.Find(ald => ald.LocationId == locationId);
 			if (activeLocationData != null) {
 				step = activeLocationData.PossibleStep;

@@ -2,9 +2,9 @@ using Lime;
 using Kumquat;
 using MM6.Shell.Core;
 using MM6.Scenes;
+using CoinMeter = MM6.Shell.GameScreenHelpers.CoinMeter;
 using MM6.Shell.GameScreenHelpers;
 using MM6.RavenRelated;
-using MM6.Common;
 using Yuzu;
 
 namespace MM6.Shell

@@ -7,7 +7,6 @@ using Sugar;
 using Button = Lime.Button;
 using Node = Lime.Node;
 using MM6.Gameplay.ScenarioHelpers;
-using MM6.Interiors;
 using System.IO;
 
 

@@ -7,6 +7,7 @@ using MM6.Gameplay;
 using MM6.Gameplay.LocationPlugins;
 using MM6.Gameplay.TutorialHelpers;
 using MM6.Scenes;
+using Tutorial = MM6.Scenes.Tutorial;
 
 namespace MM6.Shell
 {

@@ -7,7 +7,6 @@ using Kumquat;
 using Yuzu;
 
 using MM6.Gameplay;
-using MM6.Common;
 using MM6.RavenRelated;
 
 namespace MM6.Shell.GameScreenHelpers

@@ -3,8 +3,7 @@ using Sugar;
 using MM6.Gameplay;
 using MM6.Gameplay.GoalHelpers;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Scenes.GameScreen.HUD;
-using MM6.Shell.Core.Serializers;
+using static MM6.Scenes.GameScreen.HUD;
 
 namespace MM6.Shell.GameScreenHelpers
 {

@@ -7,7 +7,7 @@ using Color = Lime.Color4;
 using MM6.ExtendedWidgets;
 using MM6.Gameplay;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Scenes.GameScreen.HUD.Bar;
+using static MM6.Scenes.GameScreen.HUD.Bar;
 
 namespace MM6.Shell.GameScreenHelpers
 {

@@ -4,7 +4,7 @@ using Lime;
 using Kumquat;
 using System.Linq;
 using Sugar;
-using MM6.Scenes.GameScreen.HUD.Bar;
+using static MM6.Scenes.GameScreen.HUD.Bar;
 using MM6.Shell.GameScreenHelpers.InventoryTabHelpers;
 using MM6.Gameplay.LocationPlugins;
 

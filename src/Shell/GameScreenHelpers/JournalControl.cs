@@ -1,5 +1,5 @@
 using Lime;
-using MM6.Scenes.GameScreen.HUD;
+using static MM6.Scenes.GameScreen.HUD;
 
 namespace MM6.Shell.GameScreenHelpers
 {

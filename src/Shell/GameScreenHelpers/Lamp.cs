@@ -3,7 +3,6 @@ using Yuzu;
 using Kumquat;
 using MM6.Shell.Core;
 using MM6.Gameplay;
-using MM6.ParsedScenes;
 
 namespace MM6.Shell.GameScreenHelpers
 {

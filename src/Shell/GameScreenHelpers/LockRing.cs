@@ -6,7 +6,7 @@ using Button = Lime.Button;
 using Node = Lime.Node;
 using MM6.Gameplay.ScenarioHelpers;
 using Debug = Lime.Debug;
-using MM6.Scenes.GameScreen.HUD;
+using static MM6.Scenes.GameScreen.HUD;
 using Bar = MM6.Scenes.GameScreen.HUD.Bar;
 
 

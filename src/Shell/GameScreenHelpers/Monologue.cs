@@ -1,6 +1,5 @@
 using Kumquat;
 using Lime;
-using MM6.Common;
 using MM6.Gameplay;
 using Action = System.Action;
 using System.Collections.Generic;

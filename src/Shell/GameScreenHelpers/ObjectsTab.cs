@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lime;
 using Kumquat;
-using MM6.Toolbox.Hack;
 using MM6.Gameplay.LocationPlugins.HiddenObject;
 using MM6.Gameplay.LocationPlugins;
 using TabObjects = MM6.Scenes.GameScreen.HUD.Bar.TabObjects;

@@ -2,7 +2,7 @@ using Sugar;
 using Lime;
 using MM6.Gameplay;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Scenes.GameScreen.HUD;
+using static MM6.Scenes.GameScreen.HUD;
 
 namespace MM6.Shell.GameScreenHelpers
 {

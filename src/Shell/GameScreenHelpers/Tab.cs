@@ -1,6 +1,6 @@
 using Lime;
 using MM6.Gameplay;
-using MM6.Scenes.GameScreen.HUD;
+using static MM6.Scenes.GameScreen.HUD;
 
 namespace MM6.Shell.GameScreenHelpers
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lime;
-using MM6.Scenes.MainMenu;
+using static MM6.Scenes.MainMenu;
 using Sugar;
 
 namespace MM6.Shell.MainMenuHelpers

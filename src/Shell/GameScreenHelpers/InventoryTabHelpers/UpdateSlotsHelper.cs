@@ -3,7 +3,7 @@ using System.Linq;
 using Kumquat;
 using MM6.Gameplay;
 using MM6.Gameplay.LocationPlugins;
-using MM6.Scenes.GameScreen.HUD.Bar.TabInventory;
+using static MM6.Scenes.GameScreen.HUD.Bar.TabInventory;
 using Sugar;
 
 namespace MM6.Shell.GameScreenHelpers.InventoryTabHelpers

@@ -1,0 +1,6 @@
+namespace MM6.Gameplay
+{
+	public class Goals
+	{
+	}
+}

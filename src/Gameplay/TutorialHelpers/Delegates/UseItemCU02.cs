@@ -1,0 +1,6 @@
+namespace MM6.Gameplay.TutorialHelpers.Delegates
+{
+	public class UseItemCU02 : TutorialDelegate
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace MM6.Gameplay.TutorialHelpers
+{
+	public enum TutorialMode
+	{
+		Off,
+		FeatureOnly,
+		Disabled
+	}
+}

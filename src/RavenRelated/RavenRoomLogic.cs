@@ -1,0 +1,6 @@
+namespace MM6.RavenRelated
+{
+	public class RavenRoomLogic
+	{
+	}
+}
