@@ -15,6 +15,7 @@ using System.Xml;
 using System.Diagnostics;
 using MM6;
 using MM6.RavenRelated;
+using Exception = System.Exception;
 
 namespace MM6
 {

@@ -153,10 +153,10 @@ namespace MM6.Gameplay
 			currentLocation.Lock();
 			nextLocation.Lock();
 			// Transition waits until the leaving scene has no pending workflow tasks, so its own
-			// animations finish first. The museum is exempt while its sketch book state is
-			// EMovingSketchBook; there the scene's workflow is not drained before moving on.
+			// animations finish first. The museum is exempt while its sketch book is in progress
+			// (state 1); there the scene's workflow is not drained before moving on.
 			if (!(currentLocation == The.Game.Locations.B17_Museum &&
-				The.Game.Locations.B17_Museum.SketchBookState == MM6.Locations.B17_Museum.SketchBook.EMovingSketchBook))
+				The.Game.Locations.B17_Museum.SketchBookState == 1))
 				while (currentLocation.Workflow.TaskCount > 0)
 					yield return 0;
 			

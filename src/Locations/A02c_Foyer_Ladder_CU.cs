@@ -66,7 +66,7 @@ namespace MM6.Locations
 
             if (The.Game.Inventory.ToolNames.Contains("Wrench"))
             {
-                The.Game.Tutorial.Run(this, TutorialHelpers.TutorialType.UseItemCU05);
+                The.Game.Tutorial.Run(this, Gameplay.TutorialHelpers.TutorialType.UseItemCU05);
             }
         }
 

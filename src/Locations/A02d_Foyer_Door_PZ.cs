@@ -103,11 +103,11 @@ namespace MM6.Locations
 			yield return 0.5f;
 
 			// launch tutorial about clues
-			The.Game.Tutorial.Run(this, TutorialHelpers.TutorialType.PuzzleInfo);
+			The.Game.Tutorial.Run(this, Gameplay.TutorialHelpers.TutorialType.PuzzleInfo);
 			while (The.Game.Tutorial.CurrentTutorial != null) yield return 0;
 
 			// launch tutorial about puzzle
-			The.Game.Tutorial.Run(this, TutorialHelpers.TutorialType.Solve);
+			The.Game.Tutorial.Run(this, Gameplay.TutorialHelpers.TutorialType.Solve);
 			while (The.Game.Tutorial.CurrentTutorial != null) yield return 0;
 		}
 		

@@ -360,11 +360,11 @@ namespace MM6.Locations
 			plugin.SetNecessaries(1, new List<Item>() { AromaLamp });
 			// Feather, Butterfly_02 and Compass stay hidden until the fabric opens; there is no
 			// close state.
-			plugin.SetHidden(new HiddenObject.InteractiveAreaData(new List<Item>() { Feather,Butterfly_02, Compass }, FabricArea, "FabricAni", "Open"),null);
+			plugin.SetHidden(new Gameplay.LocationPlugins.HiddenObject.InteractiveAreaData(new List<Item>() { Feather,Butterfly_02, Compass }, FabricArea, "FabricAni", "Open"),null);
 			// The atlas toggles: opening shows Stamp and Dart_03, closing shows Pyramid,
 			// Weight_02, Soap and Windmill.
-			plugin.SetHidden(new HiddenObject.InteractiveAreaData(new List<Item>() { Stamp, Dart_03 }, AtlasOpenArea,"AtlasAni", "Open"),
-					new HiddenObject.InteractiveAreaData(new List<Item>() { Pyramid, Weight_02, Soap, Windmill }, AtlasCloseArea,"AtlasAni", "Close"));
+			plugin.SetHidden(new Gameplay.LocationPlugins.HiddenObject.InteractiveAreaData(new List<Item>() { Stamp, Dart_03 }, AtlasOpenArea,"AtlasAni", "Open"),
+					new Gameplay.LocationPlugins.HiddenObject.InteractiveAreaData(new List<Item>() { Pyramid, Weight_02, Soap, Windmill }, AtlasCloseArea,"AtlasAni", "Close"));
 		}
 
 		public override void OnEnter()
@@ -378,7 +378,7 @@ namespace MM6.Locations
 		protected override IEnumerator<object> OnFirstEnterTask()
 		{
 			yield return base.OnFirstEnterTask();
-			The.Game.Tutorial.Run(this, TutorialHelpers.TutorialType.HO);
+			The.Game.Tutorial.Run(this, Gameplay.TutorialHelpers.TutorialType.HO);
 			tutorialCounter++;
 		}
 
@@ -422,7 +422,7 @@ namespace MM6.Locations
 				if(silhouetteItemIds.Any(it => this[it].Enabled))
 				{
 					isSilhouetteItemsTutorialShown = true;
-					The.Game.Tutorial.Run(this, TutorialHelpers.TutorialType.AromaLampHO);
+					The.Game.Tutorial.Run(this, Gameplay.TutorialHelpers.TutorialType.AromaLampHO);
 				}
 			}
 		}

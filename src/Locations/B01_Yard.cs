@@ -214,7 +214,7 @@ namespace MM6.Locations
 			Enable(UsePegsArea, ExitToRiver, FakeExitToRightArea, ExitToTrap);
 			Say(Voiceover.B01_Player_ItSeemsThereAreALotOfTraps, "[105]It seems there are a lot of traps in front of the mansion. I better keep off the grass for now.");
 			yield return WaitForClickTask(3);
-			The.Game.Goals.Set(GoalHelpers.Goal.FindAWayToTheBackyard);
+			The.Game.Goals.Set(Gameplay.GoalHelpers.Goal.FindAWayToTheBackyard);
 		}
 
 		[TouchHandler("CantStepToHOSArea")]

@@ -137,7 +137,7 @@ namespace MM6.Locations
 		public override void OnEnter()
 		{
 			base.OnEnter();
-			GetPlugin<PuzzlePlugin>().SetHandlers(SkipPuzzle, ResetPuzzle);
+			GetPlugin<PuzzlePlugin>().SetHandlers(SkipPuzzle, ResetPuzzle, null);
 		}
 
 		/// <summary>

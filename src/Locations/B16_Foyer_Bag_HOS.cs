@@ -385,12 +385,12 @@ namespace MM6.Locations
 			hidden.SetNecessaries(1, new List<Item> { SewingSet });
 			// Items inside BoxAni stay hidden until BoxArea is touched and the BoxAni animation
 			// opens the box.
-			hidden.SetHidden(new HiddenObject.InteractiveAreaData(Utils.GetItemsInContainer(Frame["BoxAni"]), BoxArea, "BoxAni"));
+			hidden.SetHidden(new Gameplay.LocationPlugins.HiddenObject.InteractiveAreaData(Utils.GetItemsInContainer(Frame["BoxAni"]), BoxArea, "BoxAni", "Open"));
 			var list = Utils.GetItemsInContainer(Frame["HiddenByUmbrella"]);
 			// Locket is added by hand because it lies outside the HiddenByUmbrella container but
 			// is still covered by the umbrella.
 			list.Add(Locket);
-			hidden.SetHidden(new HiddenObject.InteractiveAreaData(list, UmbrellaArea, "UmbrellaAni"));
+			hidden.SetHidden(new Gameplay.LocationPlugins.HiddenObject.InteractiveAreaData(list, UmbrellaArea, "UmbrellaAni", "Open"));
 		}
 		/// <summary>
 		/// Shape shared by the single-step combine handlers: the area is disabled first so a second

@@ -35,7 +35,7 @@ namespace MM6.Locations
 		public override void Initialize()
 		{
 			base.Initialize();
-			var plugin = new LocationPlugins.CloseupPlugin();
+			var plugin = new Gameplay.LocationPlugins.CloseupPlugin();
 			// The close-up completes only once all three items are collected; these names must
 			// match the Ids constants and the scene nodes.
 			plugin.AddCompletionRequirements("BronzeRose", "PumpHandle", "Raven_Coin");

@@ -73,7 +73,7 @@ namespace MM6.Locations
             GetPlugin<Gameplay.LocationPlugins.DragAndDropPlugin>().SnapHandler = SnapHandler;
             GetPlugin<Gameplay.LocationPlugins.DragAndDropPlugin>().DropHandler = DropHandler;
 
-            GetPlugin<Gameplay.LocationPlugins.PuzzlePlugin>().SetHandlers(SkipPuzzle, ResetPuzzle);
+            GetPlugin<Gameplay.LocationPlugins.PuzzlePlugin>().SetHandlers(SkipPuzzle, ResetPuzzle, null);
 		}
 
         public override void OnMouseDown()

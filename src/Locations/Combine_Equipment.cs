@@ -252,7 +252,7 @@ namespace MM6.Locations
 				}
 			}
 			// Autoplay has no drag position, so every use is accepted.
-			if (Scenario.IsAutoPlayModeOn)
+			if (Gameplay.Scenario.IsAutoPlayModeOn)
 				isPositionCorrect = true;
 		}
 

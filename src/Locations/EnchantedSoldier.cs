@@ -27,8 +27,8 @@ namespace MM6.Locations
 		public override void Initialize()
 		{
 			base.Initialize();
-			AddPlugin(new LocationPlugins.CloseupPlugin());
-			AddPlugin(new LocationPlugins.MonologuePlugin());
+			AddPlugin(new Gameplay.LocationPlugins.CloseupPlugin());
+			AddPlugin(new Gameplay.LocationPlugins.MonologuePlugin());
 			Disable(TakePaddleArea);
 		}
 

@@ -1,9 +1,24 @@
-// Stand-in for the Lime engine: application, devices, audio, serialization, renderer (headless).
+// Stand-in for the Lime engine (headless): the application and its run loop, the window and the display.
+using System;
+
 namespace Lime
 {
 	public class Application
 	{
-		public Application(object options) { }
+		// The fixed step of the run loop, in seconds of game time.
+		public const float FrameTime = 1 / 60f;
+		bool exitRequested;
+		public string Title { get; set; }
+		public Size WindowSize { get; set; }
+		public float FrameRate { get { return 1 / FrameTime; } }
+
+		public Application(object options)
+		{
+			if (System.Environment.GetEnvironmentVariable("LIME_DISPLAY_SIZE") == null) {
+				System.Environment.SetEnvironmentVariable("LIME_DISPLAY_SIZE", "1920x1080");
+			}
+		}
+
 		public virtual void OnCreate() { }
 		public virtual void OnTerminate() { }
 		public virtual void OnActivate() { }
@@ -11,20 +26,57 @@ namespace Lime
 		public virtual void OnUpdateFrame(float delta) { }
 		public virtual void OnRenderFrame() { }
 		public virtual DeviceOrientation GetSupportedDeviceOrientations() { return DeviceOrientation.LandscapeLeft; }
+		public void Exit() { exitRequested = true; }
+
+		// Runs as fast as it can: no sleeping, the game's clock is the fixed step. Ends when the game
+		// exits or the input ends (the window is closed).
+		public static void Run(Application app)
+		{
+			app.OnCreate();
+			while (!app.exitRequested && Input.NextFrame(app)) {
+				app.OnUpdateFrame(FrameTime);
+				app.OnRenderFrame();
+			}
+			app.OnTerminate();
+		}
 	}
+
+	[Flags]
 	public enum DeviceOrientation { LandscapeLeft = 1, LandscapeRight = 2 }
-	public class GameView { }
-	public class RenderChain { }
-	public class ResolutionChanger { }
-	public static class Input { }
-	public enum Key { }
-	public class Sound { }
-	public static class AudioSystem { }
-	public enum AudioChannelGroup { Effects, Music, Voice }
-	public static class Serialization { }
-	public static class Localization { }
-	public static class Environment { }
-	public class AssetsBundle { }
-	public class PackedAssetsBundle : AssetsBundle { }
-	public class SerializableFont { }
+
+	public class GameView
+	{
+		public static readonly GameView Instance = new GameView();
+		public System.Drawing.Icon Icon { get; set; }
+		public bool FullScreen { get; set; }
+		public string CursorName { get; private set; }
+		public IntVector2 CursorHotSpot { get; private set; }
+		public void SetCursor(string name, IntVector2 hotSpot)
+		{
+			CursorName = name;
+			CursorHotSpot = hotSpot;
+		}
+		public void SwapBuffers() { }
+	}
+
+	// Screen modes: 0 is the widescreen mode, 1 the 4:3 mode.
+	public class ResolutionChanger
+	{
+		static readonly Size[] modes = { new Size(1366, 768), new Size(1024, 768) };
+		readonly Application app;
+		public Size Current { get; private set; }
+		public ResolutionChanger(Application app, Vector2 worldSize, object options)
+		{
+			this.app = app;
+			Current = modes[1];
+		}
+		public void ChangeScreenResolution(int index)
+		{
+			Current = modes[index];
+			app.WindowSize = Current;
+		}
+		public void SetFullscreen(bool fullScreen) { GameView.Instance.FullScreen = fullScreen; }
+		public void Update() { }
+		public void OnRenderFrame() { }
+	}
 }

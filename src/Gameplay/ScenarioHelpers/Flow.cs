@@ -99,8 +99,8 @@ namespace MM6.Gameplay.ScenarioHelpers
 			Steps.Add(new StepTake("B09a_Shed_Shelf_CU", "Glue"));
 			// This use names no item, unlike most uses here, so the step is not tied to a specific
 			// inventory item.
-			Steps.Add(new StepUse("B09c_Shed_Table_CU", "Plate1Area"));
-			Steps.Add(new StepUse("B09c_Shed_Table_CU", "Plate2Area"));
+			Steps.Add(new StepUse("B09c_Shed_Table_CU", "Plate1Area", null));
+			Steps.Add(new StepUse("B09c_Shed_Table_CU", "Plate2Area", null));
 			Steps.Add(new StepUse("B09c_Shed_Table_CU", "GlueOverallArea", "Glue"));
 			Steps.Add(new StepClick("B09c_Shed_Table_CU", "LidOffArea"));
 			Steps.Add(new StepUse("B09c_Shed_Table_CU", "OpenedGlueArea", "Brush"));
@@ -153,7 +153,7 @@ namespace MM6.Gameplay.ScenarioHelpers
 			Steps.Add(new StepTake("B05a_Backyard_PowerSaw_CU", "Peg02"));
 			Steps.Add(new StepTake("B05a_Backyard_PowerSaw_CU", "Peg03"));
 			Steps.Add(new StepTake("B05a_Backyard_PowerSaw_CU", "Peg04"));
-			Steps.Add(new StepUse("B01_Yard", "UsePegsArea"));
+			Steps.Add(new StepUse("B01_Yard", "UsePegsArea", null));
 			Steps.Add(new StepUse("B01_Yard", "VaneArea", "Raven"));
 
 			// Cemetery

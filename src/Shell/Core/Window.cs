@@ -9,6 +9,8 @@ namespace MM6.Shell.Core
 	public class Window
 	{
 		protected ParsedWidget parsedWidget;
+		protected ParsedWidget scene { get { return parsedWidget; } }
+		protected ParsedWidget ParsedFrame { get { return parsedWidget; } }
 		
 		/// <summary>
 		/// Attaches the frame to the world at the given layer, runs one update at zero time, then

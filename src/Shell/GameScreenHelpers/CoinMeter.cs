@@ -77,8 +77,8 @@ namespace MM6.Shell.GameScreenHelpers
 		{
 			// Opens the Raven room only when none is open, it is unlocked, and the player is not
 			// already in that location.
-			if (global::RavenRoom.Instance == null && The.Profile.IsRavenRoomUnlocked && The.Game.CurrentLocation.Id != "A04_RavenRoom") {
-				new global::RavenRoom();
+			if (Shell.RavenRoom.Instance == null && The.Profile.IsRavenRoomUnlocked && The.Game.CurrentLocation.Id != "A04_RavenRoom") {
+				new Shell.RavenRoom();
 			}
 		}
 

@@ -32,7 +32,7 @@ namespace MM6.Gameplay.TutorialHelpers.Delegates
 			// Highlights once the bar has stopped and is shown, so slot positions are final.
 			if (!isBarOnTop
 				&& The.GameScreen.HUD.Bar.IsStopped
-				&& The.GameScreen.HUD.Bar.CurrentPosition != Bar.Position.Hidden)
+				&& The.GameScreen.HUD.Bar.CurrentPosition != Shell.GameScreenHelpers.Bar.Position.Hidden)
 			{
 				isBarOnTop = true;
 				Rehighlight(dialog);

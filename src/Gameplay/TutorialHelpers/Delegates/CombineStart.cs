@@ -27,7 +27,7 @@ namespace MM6.Gameplay.TutorialHelpers.Delegates
 			// highlighted, once.
 			if (!isBarOnTop
 				&& The.GameScreen.HUD.Bar.IsStopped
-				&& The.GameScreen.HUD.Bar.CurrentPosition != Bar.Position.Hidden)
+				&& The.GameScreen.HUD.Bar.CurrentPosition != Shell.GameScreenHelpers.Bar.Position.Hidden)
 			{
 				isBarOnTop = true;
 				dialog.Highlight(The.GameScreen.HUD.Bar.InventoryTab.GetGroupSlot("AromaLamp").SlotPrototype.It);

@@ -35,7 +35,7 @@ namespace MM6.Gameplay.TutorialHelpers.Delegates
 			// their final positions; done once.
 			if (!isBarOnTop
 				&& The.GameScreen.HUD.Bar.IsStopped
-				&& The.GameScreen.HUD.Bar.CurrentPosition != Bar.Position.Hidden)
+				&& The.GameScreen.HUD.Bar.CurrentPosition != Shell.GameScreenHelpers.Bar.Position.Hidden)
 			{
 				isBarOnTop = true;
 				Rehighlight(dialog);

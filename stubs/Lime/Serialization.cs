@@ -1,0 +1,37 @@
+// Stand-in for the Lime engine (headless): serialization through a protobuf-net model.
+using System.IO;
+using ProtoBuf.Meta;
+
+namespace Lime
+{
+	public static class Serialization
+	{
+		public static readonly RuntimeTypeModel Serializer = RuntimeTypeModel.Create();
+
+		// A data asset the bundle lacks reads as a new empty object.
+		public static T ReadObject<T>(string path)
+		{
+			var bundle = AssetsBundle.Instance;
+			if (bundle == null || !bundle.FileExists(path)) {
+				return System.Activator.CreateInstance<T>();
+			}
+			using (var stream = bundle.OpenFile(path)) {
+				return (T)Serializer.Deserialize(stream, null, typeof(T));
+			}
+		}
+
+		public static T ReadObjectFromFile<T>(string path)
+		{
+			using (var stream = File.OpenRead(path)) {
+				return (T)Serializer.Deserialize(stream, null, typeof(T));
+			}
+		}
+
+		public static void WriteObjectToFile<T>(string path, T obj)
+		{
+			using (var stream = File.Create(path)) {
+				Serializer.Serialize(stream, obj);
+			}
+		}
+	}
+}
