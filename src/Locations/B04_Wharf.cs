@@ -261,7 +261,7 @@ namespace MM6.Locations
 			yield return ShowCutSceneTask(
 				Frame["Cutscene"].Play("Start"),
 				Frame["Cutscene"].Markers["Skip"],
-				skipWholly: true
+				isSkipButtonRequires: true
 			);
 
 			The.GameScreen.HUD.Show();
@@ -301,7 +301,7 @@ namespace MM6.Locations
 			yield return ShowCutSceneTask(
 				Frame.Play("Barrel"),
 				Frame.Markers["Skip"],
-				skipWholly: true
+				isSkipButtonRequires: true
 			);
 
 			Frame["StatueAni"]["GlowAni"].Play("Start");

@@ -9,7 +9,7 @@ namespace Lime
 	{
 		Unknown, Mouse0, Mouse1, MouseMiddle,
 		Escape, Enter, NumPadEnter, BackSpace, Space, ShiftLeft, ControlLeft, AltLeft, AltRight,
-		F10, F11, F12, Pipe,
+		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, Pipe,
 		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		Number0, Number1, Number2, Number3, Number4, Number5, Number6, Number7, Number8, Number9,
 		RussianE, RussianS, RussianShch, RussianTch, RussianYa, RussianZ,
@@ -89,7 +89,7 @@ namespace Lime
 						break;
 					}
 					MouseOverWidget = widget;
-					MousePosition = GlobalCenter(widget);
+					MousePosition = widget.GlobalCenter;
 					Press(Key.Mouse0);
 					break;
 				case "wait":
@@ -138,12 +138,7 @@ namespace Lime
 		// The first visible widget with that id in the world, depth first.
 		static Widget FindVisibleWidget(string id)
 		{
-			return null;
-		}
-
-		static Vector2 GlobalCenter(Widget widget)
-		{
-			return Vector2.Zero;
+			return World.Instance.Descendants<Widget>().FirstOrDefault(w => w.Id == id && w.GloballyVisible);
 		}
 	}
 }

@@ -92,6 +92,8 @@ namespace Lime
 		public Vector2 A;
 		public Vector2 B;
 		public Rectangle(float left, float top, float right, float bottom) { A = new Vector2(left, top); B = new Vector2(right, bottom); }
+		public Vector2 Size { get { return B - A; } }
+		public Vector2 Center { get { return (A + B) / 2; } }
 		public bool Contains(Vector2 v) { return v.X >= A.X && v.Y >= A.Y && v.X < B.X && v.Y < B.Y; }
 	}
 
@@ -183,7 +185,25 @@ namespace Lime
 
 	public static class Extensions
 	{
-		public static string Format(this string format, params object[] args) { return string.Format(format, args); }
 		public static string Localize(this string text) { return Localization.GetString(text); }
+		public static Widget Play(this Widget widget, string animation) { return widget.Play(animation); }
+		public static void Shuffle<T>(this IList<T> list)
+		{
+			for (var i = list.Count - 1; i > 0; i--) {
+				list.Swap(i, Mathf.RandomInt(i + 1));
+			}
+		}
+		public static void Swap<T>(this IList<T> list, int i, int j)
+		{
+			var t = list[i];
+			list[i] = list[j];
+			list[j] = t;
+		}
+		public static void Swap<T>(this IList<T> list, T a, T b) { list.Swap(list.IndexOf(a), list.IndexOf(b)); }
+		public static TKey FindKey<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TValue value)
+		{
+			return dictionary.First(p => Equals(p.Value, value)).Key;
+		}
+		public static void ToFile(this IEnumerable<string> lines, string path) { System.IO.File.WriteAllLines(path, lines); }
 	}
 }

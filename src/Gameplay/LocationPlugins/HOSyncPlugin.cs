@@ -47,7 +47,7 @@ namespace MM6.Gameplay.LocationPlugins
 			base.OnEnter ();
 			foreach (var sync in syncs)
 			{
-				Flags.TakeTool(sync.HOItemId);
+				Location.SetFlag(Flags.TakeTool(sync.HOItemId));
 				var loc = The.Game.Locations[sync.LocationId];
 				// The cast throws if the node is not an Item.
 				var item = (Item)loc[sync.HOItemId];

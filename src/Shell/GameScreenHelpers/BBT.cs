@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Lime;
 using Kumquat;
 using Yuzu;
+using Sugar;
 
 using MM6.Gameplay;
 using MM6.RavenRelated;
