@@ -16,12 +16,13 @@ namespace Lime
 	}
 
 	// Actions, one a line: "key <Key>[+<Key>...]", "type <text>", "click <widget id>", "wait <seconds>",
-	// "deactivate", "activate", "quit". The end of the input closes the window.
+	// "deactivate", "activate", "quit". The window closes one second of game time after the input ends.
 	public static class Input
 	{
 		static readonly HashSet<Key> down = new HashSet<Key>(), pressed = new HashSet<Key>(), released = new HashSet<Key>();
 		static readonly Queue<char> typing = new Queue<char>();
 		static int waitFrames;
+		static bool inputEnded;
 		public static Widget MouseOverWidget;
 		public static Vector2 MousePosition;
 		public static string TextInput = "";
@@ -51,9 +52,14 @@ namespace Lime
 				waitFrames--;
 				return true;
 			}
+			if (inputEnded) {
+				return false;
+			}
 			var line = Console.In.ReadLine();
 			if (line == null) {
-				return false;
+				inputEnded = true;
+				waitFrames = (int)(1 / Application.FrameTime);
+				return true;
 			}
 			line = line.Trim();
 			var space = line.IndexOf(' ');
