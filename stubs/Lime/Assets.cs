@@ -1,4 +1,4 @@
-// Stand-in for the Lime engine (headless): the asset bundle is a folder of that name beside the executable (missing: it holds nothing).
+// Stand-in for the Lime engine (headless): the asset bundle is a folder of that name in the working folder (missing: it holds nothing).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,7 +19,7 @@ namespace Lime
 		readonly string root;
 		public PackedAssetsBundle(string path)
 		{
-			root = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, path);
+			root = System.IO.Path.GetFullPath(path);
 		}
 		string FullPath(string path) { return System.IO.Path.Combine(root, path.Replace('\\', '/')); }
 		public override bool FileExists(string path) { return File.Exists(FullPath(path)); }
