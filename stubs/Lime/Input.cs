@@ -26,6 +26,8 @@ namespace Lime
 		public static Widget MouseOverWidget;
 		public static Vector2 MousePosition;
 		public static string TextInput = "";
+		// Counts the frames, so that a click is taken once in its frame.
+		internal static int FrameCount;
 
 		public static bool IsKeyPressed(Key key) { return down.Contains(key); }
 		public static bool WasKeyPressed(Key key) { return pressed.Contains(key); }
@@ -36,6 +38,7 @@ namespace Lime
 		// are released in the next one, which takes no other action.
 		internal static bool NextFrame(Application app)
 		{
+			FrameCount++;
 			pressed.Clear();
 			released.Clear();
 			released.UnionWith(down);

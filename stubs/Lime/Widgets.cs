@@ -269,14 +269,17 @@ namespace Lime
 		public Image(string texturePath) { Texture = new SerializableTexture(texturePath); }
 	}
 
-	// Fires Clicked when the stand-in mouse is released over it.
+	// Fires Clicked when the stand-in mouse is released over it, once however often it updates in that frame.
 	[ProtoContract]
 	[ProtoInclude(100, typeof(SimpleText))]
 	public class Button : Image
 	{
+		int clickFrame;
+
 		public override void Update(float delta)
 		{
-			if (Clicked != null && Enabled && Lime.Input.WasMouseReleased() && IsMouseOver()) {
+			if (Clicked != null && Enabled && clickFrame != Lime.Input.FrameCount && Lime.Input.WasMouseReleased() && IsMouseOver()) {
+				clickFrame = Lime.Input.FrameCount;
 				Clicked();
 			}
 			base.Update(delta);

@@ -39,7 +39,7 @@ namespace MM6.Gameplay.TutorialHelpers.Delegates
 				widgets.Add(ravenOnRoof);
 				if (The.Game.Inventory.ToolNames.Contains("BirdSeed"))
 				{
-					widgets.Add(The.GameScreen.HUD.Bar.InventoryTab.GetGroupSlot("BirdSeed").SlotPrototype.It);
+					widgets.Add(The.GameScreen.HUD.Bar.InventoryTab.GetGroupSlot(The.Warehouse["BirdSeed"].GroupId).SlotPrototype.It);
 				}
 				dialog.Highlight(
 					widgets.ToArray()

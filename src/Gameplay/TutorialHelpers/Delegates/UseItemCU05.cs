@@ -41,7 +41,7 @@ namespace MM6.Gameplay.TutorialHelpers.Delegates
 				widgets.Add(fixLadderArea);
 				if (The.Game.Inventory.ToolNames.Contains("Wrench"))
 				{
-					widgets.Add(The.GameScreen.HUD.Bar.InventoryTab.GetGroupSlot("Wrench").SlotPrototype.It);
+					widgets.Add(The.GameScreen.HUD.Bar.InventoryTab.GetGroupSlot(The.Warehouse["Wrench"].GroupId).SlotPrototype.It);
 				}
 				dialog.Highlight(
 					widgets.ToArray()
