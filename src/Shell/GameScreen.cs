@@ -26,7 +26,7 @@ namespace MM6.Shell
 		public BBT BBT;
 		public Monologue Monologue;
 		public LocationSign LocationSign;
-		public Workflow Workflow;
+		public Workflow Workflow = new Workflow();
 
 		protected new Scenes.GameScreen scene
 		{

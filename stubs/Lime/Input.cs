@@ -64,7 +64,7 @@ namespace Lime
 				waitFrames = (int)(1 / Application.FrameTime);
 				return true;
 			}
-			line = line.Trim();
+			line = line.TrimStart();
 			var space = line.IndexOf(' ');
 			var action = space < 0 ? line : line.Substring(0, space);
 			var argument = space < 0 ? "" : line.Substring(space + 1).Trim();
@@ -84,7 +84,8 @@ namespace Lime
 					keys.ForEach(Press);
 					break;
 				case "type":
-					foreach (var c in argument) {
+					// The text is typed as written after the action's space, spaces at its ends included.
+					foreach (var c in space < 0 ? "" : line.Substring(space + 1)) {
 						typing.Enqueue(c);
 					}
 					if (typing.Count > 0) {

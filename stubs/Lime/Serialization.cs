@@ -8,6 +8,12 @@ namespace Lime
 	{
 		public static readonly RuntimeTypeModel Serializer = RuntimeTypeModel.Create();
 
+		// False and zero are written too, so that a member that starts true (AppData's) reads back false.
+		static Serialization()
+		{
+			Serializer.UseImplicitZeroDefaults = false;
+		}
+
 		// A data asset the bundle lacks reads as a new empty object.
 		public static T ReadObject<T>(string path)
 		{

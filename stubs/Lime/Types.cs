@@ -9,9 +9,9 @@ namespace Lime
 	[ProtoContract]
 	public struct Vector2 : IEquatable<Vector2>
 	{
-		[ProtoMember(1)]
+		[ProtoMember(1, IsRequired = true)]
 		public float X;
-		[ProtoMember(2)]
+		[ProtoMember(2, IsRequired = true)]
 		public float Y;
 		public Vector2(float x, float y) { X = x; Y = y; }
 		public static readonly Vector2 Zero = new Vector2(0, 0);
@@ -47,13 +47,13 @@ namespace Lime
 	[ProtoContract]
 	public struct Color4 : IEquatable<Color4>
 	{
-		[ProtoMember(1)]
+		[ProtoMember(1, IsRequired = true)]
 		public byte R;
-		[ProtoMember(2)]
+		[ProtoMember(2, IsRequired = true)]
 		public byte G;
-		[ProtoMember(3)]
+		[ProtoMember(3, IsRequired = true)]
 		public byte B;
-		[ProtoMember(4)]
+		[ProtoMember(4, IsRequired = true)]
 		public byte A;
 		public Color4(byte r, byte g, byte b, byte a = 255) { R = r; G = g; B = b; A = a; }
 		public Color4(float r, float g, float b, float a = 1) : this(ToByte(r), ToByte(g), ToByte(b), ToByte(a)) { }

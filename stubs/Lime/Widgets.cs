@@ -436,12 +436,12 @@ namespace Lime
 		[ProtoMember(3)]
 		public AudioChannelGroup Group { get; set; }
 		[ProtoMember(4)]
-		public float Volume { get { return volume; } set { volume = value; if (sound != null) sound.Volume = value; } }
+		public float Volume { get { return volume; } set { volume = value; if (sound != null) { sound.Volume = value; } } }
 		float volume = 1;
 		Sound sound;
 
 		public void Play() { sound = AudioSystem.Play(Sample == null ? null : Sample.Path, Group, Looping); sound.Volume = volume; }
-		public void Stop() { if (sound != null) sound.Stop(); }
+		public void Stop() { if (sound != null) { sound.Stop(); } }
 		public bool IsPlaying() { return sound != null && !sound.IsStopped; }
 	}
 
