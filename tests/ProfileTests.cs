@@ -7,47 +7,142 @@ namespace MM6.Tests
 {
 	public class ProfileTests
 	{
-		// The main-menu scene with the typewriter's key widgets for these keys; the rest of it is blank
-		// (the test's own folder has no bundle), so the menu's other lookups still make placeholders.
-		static GameProcess WithKeys(params string[] keys)
+		static readonly string[] Letters = Enumerable.Range('A', 26).Select(c => ((char)c).ToString()).Concat(new[] { "Space" }).ToArray();
+
+		// A scene of the bundle whose root is blank (the test's own folder has no bundle), so the game's
+		// other lookups in it still make placeholders.
+		static void WriteScene(GameProcess game, string path, params Widget[] nodes)
 		{
-			var game = new GameProcess();
 			GameModel.Populate();
-			var scene = new Frame("Shell/MainMenu.scene");
-			var keyboard = new Frame { Id = "@KeyBoard_Ani" };
-			keyboard.AddToNode(new Frame { Id = ">TypeWriter_Ani" });
-			keyboard.Parent.AddToNode(scene);
-			foreach (var key in keys) {
-				keyboard.AddNode(new Frame { Id = key });
+			var scene = new Frame(path);
+			foreach (var node in nodes) {
+				scene.AddNode(node);
 			}
-			var path = Path.Combine(game.Folder, "Data.Desktop", "Shell", "MainMenu.scene");
+			path = Path.Combine(game.Folder, "Data.Desktop", path);
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			using (var stream = File.Create(path)) {
 				Serialization.Serializer.Serialize(stream, scene);
 			}
+		}
+
+		// The main menu with the typewriter's key widgets for the letters and the space bar, which it types by.
+		static GameProcess WithProfiles(params string[] names)
+		{
+			var game = new GameProcess();
+			var keyboard = new Frame { Id = "@KeyBoard_Ani" };
+			foreach (var key in Letters) {
+				keyboard.AddNode(new Frame { Id = key });
+			}
+			var typewriter = new Frame { Id = ">TypeWriter_Ani" };
+			typewriter.AddNode(keyboard);
+			WriteScene(game, "Shell/MainMenu.scene", typewriter);
+			if (names.Length > 0) {
+				var data = new AppData();
+				data.Profiles.AddRange(names.Select(n => new Profile(n)));
+				Save(game, data);
+			}
 			return game;
 		}
 
-		static GameProcess WithProfiles(GameProcess game, params string[] names)
+		static void Save(GameProcess game, AppData data)
 		{
-			GameModel.Populate();
-			var data = new AppData();
-			data.Profiles.AddRange(names.Select(n => new Profile(n)));
 			Directory.CreateDirectory(game.DataFolder);
 			Serialization.WriteObjectToFile(game.AppDataPath, data);
-			return game;
+		}
+
+		static AppData Run(GameProcess game, string input)
+		{
+			game.Run(input, "--NoLauncher");
+			Assert.True(game.ExitCode == 0, game.Output);
+			return game.ReadAppData();
 		}
 
 		[Fact]
-		public void TypingANameAndEnterAddsTheProfileThenAsksTheDifficulty()
+		public void TypingANameAndEnterMakesTheProfileCurrentThenAsksItsDifficulty()
 		{
-			var game = WithKeys("B", "O").Run("wait 1\ntype Bob\nkey Enter\nwait 3\nclick >BtnExpert\nclick @BtnOk\nwait 1\n", "--NoLauncher", "--NoSplash");
-			Assert.True(game.ExitCode == 0, game.Output);
-			var data = game.ReadAppData();
+			var data = Run(WithProfiles(), "wait 1\ntype Bob\nkey Enter\nwait 3\nclick >BtnAdvanced\nclick @BtnOk\nwait 1\n");
 			Assert.Equal(new[] { "Bob" }, data.Profiles.Select(p => p.Name));
 			Assert.Equal(0, data.CurrentProfile);
-			Assert.Equal(120, data.Profiles[0].DifficultySettings.HintRechangeTime);
-			Assert.DoesNotContain("No visible widget", game.Output);
+			Assert.Equal(DifficultySettings.CreateAdvancedLevel().ToString(), data.Profiles[0].DifficultySettings.ToString());
+		}
+
+		[Fact]
+		public void ProfilesDialogSwitchesDeletesAfterYesAndAddsANewOne()
+		{
+			// B is made current and deleted; delete is then off with A alone; the new profile is current.
+			var game = WithProfiles("A", "B");
+			var data = Run(game, "wait 1\nclick @BtnChangeProfile\nclick @BtnPlayer02\nclick @BtnDelete\nclick @BtnYes\nwait 1\nclick @BtnDelete\nclick @BtnYes\n" +
+				"click @BtnNew\ntype Cy\nkey Enter\nwait 3\nclick @BtnOk\nwait 1\n");
+			Assert.Contains("No visible widget to click: @BtnYes", game.Output);
+			Assert.Equal(new[] { "A", "Cy" }, data.Profiles.Select(p => p.Name));
+			Assert.Equal(1, data.CurrentProfile);
+		}
+
+		[Fact]
+		public void CustomDifficultyEditsTheChosenPresetAndKeepsTheChoices()
+		{
+			// The sliders' middles are 60.6 and 45 seconds.
+			var game = WithProfiles();
+			WriteScene(game, "Shell/Difficulty.scene",
+				new Slider { Id = "@TimeHintSlider", Position = new Vector2(100, 100), Size = new Vector2(200, 20), RangeMax = 121.2f },
+				new Slider { Id = "@TimeSolveSlider", Position = new Vector2(100, 200), Size = new Vector2(200, 20), RangeMin = 30, RangeMax = 60 });
+			var data = Run(game, "wait 1\ntype Bob\nkey Enter\nwait 3\nclick >BtnExpert\nclick >BtnCustom\nclick @Objectives\nclick @SolvePuzzles\n" +
+				"click @TimeHintSlider\nclick @TimeSolveSlider\nclick @BtnOk\nwait 1\n");
+			var expected = DifficultySettings.CreateExpertLevel();
+			expected.IsObjectivesOn = true;
+			expected.IsSolveOn = true;
+			expected.HintRechangeTime = 61;
+			expected.SolveRechargeTime = 45;
+			Assert.Equal(expected.ToString(), data.Profiles[0].DifficultySettings.ToString());
+		}
+
+		[Fact]
+		public void CustomForcesTheTutorialOffAndLocksItsCheckbox()
+		{
+			var data = Run(WithProfiles(), "wait 1\ntype Bob\nkey Enter\nwait 3\nclick >BtnCustom\nclick @Tutorial\nclick @BtnOk\nwait 1\n");
+			var expected = DifficultySettings.CreateCasualLevel();
+			expected.IsTutorialOn = false;
+			Assert.Equal(expected.ToString(), data.Profiles[0].DifficultySettings.ToString());
+		}
+
+		[Fact]
+		public void NamesAreTrimmedCappedAtSixteenAndNeitherEmptyNorExisting()
+		{
+			// An empty Enter, " Bob " as Bob; then from the profiles dialog Bob again, cleared, and 20 letters.
+			var data = Run(WithProfiles(), "wait 1\nclick @BtnInvite\nkey Enter\ntype  Bob \nkey Enter\nwait 3\nclick @BtnOk\nwait 1\n" +
+				"click @BtnChangeProfile\nclick @BtnNew\ntype Bob\nkey Enter\nwait 3\nkey BackSpace\nkey BackSpace\nkey BackSpace\n" +
+				"type abcdefghijklmnopqrst\nkey Enter\nwait 3\nclick @BtnOk\nwait 1\n");
+			Assert.Equal(new[] { "Bob", "abcdefghijklmnop" }, data.Profiles.Select(p => p.Name));
+		}
+
+		[Fact]
+		public void EscapeCancelsTheNameOnlyWhenANamedProfileCanStayCurrent()
+		{
+			// Refused for the only, unnamed profile (typing goes on); taken from the profiles dialog (Zed is dropped).
+			var data = Run(WithProfiles(), "wait 1\ntype Bo\nkey Escape\ntype b\nkey Enter\nwait 3\nclick @BtnOk\nwait 1\n" +
+				"click @BtnChangeProfile\nclick @BtnNew\ntype Zed\nkey Escape\nkey Enter\nwait 3\n");
+			Assert.Equal(new[] { "Bob" }, data.Profiles.Select(p => p.Name));
+		}
+
+		[Fact]
+		public void DeleteAnsweredNoKeepsTheProfileAndNewIsOffAtFive()
+		{
+			var data = Run(WithProfiles("A", "B"), "wait 1\nclick @BtnChangeProfile\nclick @BtnDelete\nclick @BtnNo\nwait 1\nclick @BtnOk\nwait 1\n");
+			Assert.Equal(new[] { "A", "B" }, data.Profiles.Select(p => p.Name));
+			// The dialog stays after New, so C can be chosen.
+			data = Run(WithProfiles("A", "B", "C", "D", "E"), "wait 1\nclick @BtnChangeProfile\nclick @BtnNew\nwait 1\nclick @BtnPlayer03\nwait 1\n");
+			Assert.Equal(5, data.Profiles.Count);
+			Assert.Equal(2, data.CurrentProfile);
+		}
+
+		[Fact]
+		public void AStoredCurrentProfileOutOfRangeFallsBackToTheFirst()
+		{
+			var game = WithProfiles();
+			var data = new AppData { CurrentProfile = 2 };
+			data.Profiles.Add(new Profile("A"));
+			Save(game, data);
+			Assert.Equal(0, Run(game, "wait 1\n").CurrentProfile);
 		}
 	}
 }

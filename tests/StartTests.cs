@@ -30,7 +30,7 @@ namespace MM6.Tests
 		public void TakesEveryFlagAndWarnsOfAnUnknownOne()
 		{
 			var flags = Enum.GetNames(typeof(CommandLineFlag)).Select(name => "--" + name);
-			var game = new GameProcess().Run("wait 1\n", flags.Concat(new[] { "--NoSuchFlag" }).ToArray());
+			var game = TestScenes.Story(new GameProcess()).Run("wait 1\n", flags.Concat(new[] { "--NoSuchFlag" }).ToArray());
 			Assert.True(game.ExitCode == 0, game.Output);
 			Assert.Equal(new[] { "WARNING! Unknown command line argument: --NoSuchFlag" }, Lines(game.Output).Where(l => l.StartsWith("WARNING!")));
 		}
@@ -123,6 +123,13 @@ namespace MM6.Tests
 		{
 			var game = new GameProcess().Run("click @BtnExit\n", "--NoLauncher", "--NoSplash");
 			Assert.DoesNotContain("No visible widget", game.Output);
+		}
+
+		[Fact]
+		public void ImmediateStartPressesPlayAndDebugInfoShowsOverTheGame()
+		{
+			var game = TestScenes.Story(new GameProcess()).Run("wait 1\nclick @BtnMenu\n", "--NoLauncher", "--NoEnterName", "--ImmediateStart", "--DebugInfo");
+			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
 		}
 
 		[Fact]

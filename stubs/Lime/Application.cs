@@ -47,6 +47,8 @@ namespace Lime
 	public class GameView
 	{
 		public static readonly GameView Instance = new GameView();
+		// The window's GL context, made current with the window.
+		GameView() { HeadlessGL.MakeCurrent(); }
 		public System.Drawing.Icon Icon { get; set; }
 		public bool FullScreen { get; set; }
 		public string CursorName { get; private set; }

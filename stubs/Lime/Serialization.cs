@@ -9,9 +9,11 @@ namespace Lime
 		public static readonly RuntimeTypeModel Serializer = RuntimeTypeModel.Create();
 
 		// False and zero are written too, so that a member that starts true (AppData's) reads back false.
+		// Interpreted, not compiled: protobuf-net cannot compile a map with struct values (a saved Dictionary<string, Color4>).
 		static Serialization()
 		{
 			Serializer.UseImplicitZeroDefaults = false;
+			Serializer.AutoCompile = false;
 		}
 
 		// A data asset the bundle lacks reads as a new empty object.

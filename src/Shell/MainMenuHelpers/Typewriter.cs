@@ -273,6 +273,10 @@ public Typewriter (TypeWriter_Ani scene)
 
 		private IEnumerator<object> MoveCaretTask(float targetPositionX)
 		{
+			// A slide under way ends first, so two never push the carriage against each other.
+			while (isCaretMoving) {
+				yield return null;
+			}
 			isCaretMoving = true;
 			UpdateHandler caretMover = delta =>
 			{
