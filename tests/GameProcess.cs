@@ -70,8 +70,10 @@ namespace MM6.Tests
 
 		public static void Populate()
 		{
-			if (application == null) {
-				application = new Application(new[] { "--NoLauncher" });
+			lock (typeof(GameModel)) {
+				if (application == null) {
+					application = new Application(new[] { "--NoLauncher" });
+				}
 			}
 		}
 	}

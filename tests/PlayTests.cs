@@ -127,6 +127,20 @@ namespace MM6.Tests
 		}
 
 		[Fact]
+		public void PlayStartsAFinishedStoryAnew()
+		{
+			var game = TestScenes.Story(new GameProcess());
+			Play(game, "MailboxArea");
+			var data = game.ReadAppData();
+			data.Profiles[0].IsStoryComplete = true;
+			Serialization.WriteObjectToFile(game.AppDataPath, data);
+			var story = Play(game, "DiaryArea");
+			Assert.False(game.ReadAppData().Profiles[0].IsStoryComplete);
+			Assert.Equal("A01_Study_Ext: Click [MailboxArea]", story.Scenario.Flow.FindFirstUncompleteStep().ToString());
+			Assert.False(story.CurrentLocation["DiaryArea"].Enabled);
+		}
+
+		[Fact]
 		public void TheStoryStartIsPlayedStepByStep()
 		{
 			// Clicks, the journal, a close-up completed by taking a tool and a coin, tools used from the
@@ -165,7 +179,8 @@ namespace MM6.Tests
 		[Fact]
 		public void AHintCostsTheChargeOnceAStepWhichThenRecharges()
 		{
-			// The window closes a second after the input ends: the charge is 4 seconds of 30 (casual).
+			// The window closes a second after the input ends: the charge is 4 seconds of 30 (casual). Once
+			// recharged, a hint of the same step is free, as every hint is with --UnlimitedHint.
 			var game = TestScenes.Story(new GameProcess());
 			var story = Play(game, "@BtnHint");
 			Assert.InRange(story.HintCharge, 3.5f / 30, 4.5f / 30);

@@ -37,6 +37,7 @@ namespace MM6.Gameplay
 				The.GameScreen.IsTutorialContainerEmpty() &&
 				CurrentTutorial.LocationId == location.Id)
 			{
+				shownTutorials.Remove(CurrentTutorial.TutorialType);
 				Run(location, CurrentTutorial.TutorialType);
 			}
 		}
@@ -92,8 +93,7 @@ namespace MM6.Gameplay
 				return;
 			}
 
-			// Marked shown before running, so a restored tutorial resumes through CurrentTutorial,
-			// not a second entry here.
+			// Marked shown before running; Restore unmarks the one it resumes.
 			shownTutorials.Add(tutorialType);
 
 			Type enumType = typeof(TutorialHelpers.TutorialType);
