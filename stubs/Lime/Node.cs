@@ -165,7 +165,7 @@ namespace Lime
 			}
 		}
 
-		// Starts the animation at the marker of that name; one the node lacks ends at the next update.
+		// Starts the animation at the marker of that name.
 		public void RunAnimation(string name)
 		{
 			var marker = Markers.TryFind(name);
@@ -197,9 +197,12 @@ namespace Lime
 			if (!IsRunning) {
 				return;
 			}
-			if (stopPending) {
-				stopPending = false;
-				StopAnimation();
+			// An animation the node lacks, or any on a node of a scene the bundle lacks, ends at the next update that moves time.
+			if (stopPending || IsBlank && !Markers.Any(m => m.Time >= time)) {
+				if (delta > 0) {
+					stopPending = false;
+					StopAnimation();
+				}
 				return;
 			}
 			var to = time + delta * 1000 * AnimationSpeed;
