@@ -47,35 +47,7 @@ namespace MM6.Tests
 			TestScenes.WriteScene(game.Folder, "Shell/EditBBT.scene", new TextBox { Id = "@Edit" });
 			Directory.CreateDirectory(WorkingFolder(game));
 			Directory.Move(Path.Combine(game.Folder, "Data.Desktop"), Path.Combine(WorkingFolder(game), "Data.Desktop"));
-			return game;
-		}
-
-		// Runs the game as GameProcess does, from its working folder.
-		public static GameProcess Run(GameProcess game, string input, params string[] args)
-		{
-			var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GameProcess).Assembly.CodeBase).LocalPath), "MM6.exe");
-			var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args)) {
-				UseShellExecute = false,
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				WorkingDirectory = WorkingFolder(game),
-			};
-			info.EnvironmentVariables["HOME"] = game.Folder;
-			info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(game.Folder, ".config");
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			using (var process = Process.Start(info)) {
-				var error = process.StandardError.ReadToEndAsync();
-				var output = process.StandardOutput.ReadToEndAsync();
-				process.StandardInput.Write(input);
-				process.StandardInput.Close();
-				if (!process.WaitForExit(120000)) {
-					process.Kill();
-					throw new TimeoutException("The game did not end: " + output.Result + error.Result);
-				}
-				game.Output = output.Result + error.Result;
-				game.ExitCode = process.ExitCode;
-			}
+			game.WorkingFolder = WorkingFolder(game);
 			return game;
 		}
 
@@ -84,7 +56,7 @@ namespace MM6.Tests
 		// Plays the story with cheats on, the input given once the start location shows; the game saved at the end.
 		public static Game Play(GameProcess game, string input)
 		{
-			Run(game, "wait 1\nclick @BtnPlay\nwait 3\n" + input, GameFlags);
+			game.Run("wait 1\nclick @BtnPlay\nwait 3\n" + input, GameFlags);
 			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
 			var profile = game.ReadAppData().Profiles[0];
 			profile.SetGame("Story");
@@ -97,7 +69,7 @@ namespace MM6.Tests
 		[Fact]
 		public void KeysOnTheMainMenuDumpTheWorldShootTheScreenAndPickTheStartLocation()
 		{
-			var game = ToolScenes.Run(ToolScenes.AllLocations(new GameProcess()), "wait 1\nkey F7\nkey F8\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 1\n", ToolScenes.GameFlags);
+			var game = ToolScenes.AllLocations(new GameProcess()).Run("wait 1\nkey F7\nkey F8\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 1\n", ToolScenes.GameFlags);
 			Assert.True(game.ExitCode == 0, game.Output);
 			var folder = ToolScenes.WorkingFolder(game);
 			Assert.Contains("<Movie Id=\"@BtnPlay\" />", File.ReadAllText(Path.Combine(folder, "World.xml")));

@@ -5,16 +5,19 @@ using System.IO;
 namespace MM6.Tests
 {
 	// Runs the built game the README's way: MM6.exe under mono, its input on standard input, in a
-	// fresh folder of its own that holds its data folder (HOME) and, when a test gives one, its asset bundle.
+	// fresh folder of its own that holds its data folder (HOME) and, when a test gives one, its asset bundle
+	// (in the working folder, the same folder unless a test moves it).
 	public class GameProcess
 	{
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "mm6-test-" + Guid.NewGuid().ToString("N"));
+		public string WorkingFolder;
 		public string Output = "";
 		public int ExitCode;
 
 		public GameProcess()
 		{
 			Directory.CreateDirectory(Folder);
+			WorkingFolder = Folder;
 		}
 
 		public string DataFolder
@@ -24,7 +27,8 @@ namespace MM6.Tests
 
 		public string AppDataPath { get { return Path.Combine(DataFolder, "AppData.dat"); } }
 
-		public GameProcess Run(string input, params string[] args)
+		// Starts the game; its input is for the caller to write.
+		public Process Start(params string[] args)
 		{
 			var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GameProcess).Assembly.CodeBase).LocalPath), "MM6.exe");
 			var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args)) {
@@ -32,12 +36,17 @@ namespace MM6.Tests
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
 				RedirectStandardError = true,
-				WorkingDirectory = Folder,
+				WorkingDirectory = WorkingFolder,
 			};
 			info.EnvironmentVariables["HOME"] = Folder;
 			info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Folder, ".config");
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			using (var process = Process.Start(info)) {
+			return Process.Start(info);
+		}
+
+		public GameProcess Run(string input, params string[] args)
+		{
+			using (var process = Start(args)) {
 				var error = process.StandardError.ReadToEndAsync();
 				var output = process.StandardOutput.ReadToEndAsync();
 				try {
@@ -46,7 +55,7 @@ namespace MM6.Tests
 				} catch (IOException) {
 					// The game ended before it read all its input.
 				}
-				if (!process.WaitForExit(60000)) {
+				if (!process.WaitForExit(120000)) {
 					process.Kill();
 					throw new TimeoutException("The game did not end: " + output.Result + error.Result);
 				}

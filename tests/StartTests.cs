@@ -40,7 +40,7 @@ namespace MM6.Tests
 		{
 			var game = new GameProcess();
 			using (var launcher = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false }))
-			using (var process = Start(game, launcher.Id.ToString(), "--NoEnterName")) {
+			using (var process = game.Start(launcher.Id.ToString(), "--NoEnterName")) {
 				var output = new StringWriter();
 				var alive = new ManualResetEventSlim();
 				DataReceivedEventHandler read = (s, e) => {
@@ -153,23 +153,6 @@ namespace MM6.Tests
 			GameModel.Populate();
 			Directory.CreateDirectory(game.DataFolder);
 			Lime.Serialization.WriteObjectToFile(game.AppDataPath, data);
-		}
-
-		// Starts the game as GameProcess does, its input fed a line at a time.
-		static Process Start(GameProcess game, params string[] args)
-		{
-			var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GameProcess).Assembly.CodeBase).LocalPath), "MM6.exe");
-			var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args)) {
-				UseShellExecute = false,
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				WorkingDirectory = game.Folder,
-			};
-			info.EnvironmentVariables["HOME"] = game.Folder;
-			info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(game.Folder, ".config");
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			return Process.Start(info);
 		}
 	}
 }

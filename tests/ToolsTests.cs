@@ -27,7 +27,7 @@ namespace MM6.Tests
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
 			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]Nothing" });
-			ToolScenes.Run(game, "wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\ntype  there\nclick @BtnOk\nwait 1\n", ToolScenes.GameFlags);
+			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\ntype  there\nclick @BtnOk\nwait 1\n", ToolScenes.GameFlags);
 			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
 			var code = File.ReadAllText(Path.Combine(game.Folder, "MM6.Game", "Source", "BBTs", "Chapter_A", "A02_Foyer.cs"));
 			Assert.Contains("\tpublic sealed partial class A02_Foyer : Location\n", code);
@@ -40,7 +40,7 @@ namespace MM6.Tests
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
 			var folder = Directory.CreateDirectory(Path.Combine(game.Folder, "MM6.Game", "Gameplay", "ScenarioHelpers")).FullName;
-			ToolScenes.Run(game, "wait 1\nclick @BtnPlay\nwait 3\nkey F3\nwait 1\nclick Button\nclick BtnSave\nkey F3\nwait 1\nclick BtnSave\n", ToolScenes.GameFlags);
+			game.Run("wait 1\nclick @BtnPlay\nwait 3\nkey F3\nwait 1\nclick Button\nclick BtnSave\nkey F3\nwait 1\nclick BtnSave\n", ToolScenes.GameFlags);
 			Assert.Contains("No visible widget to click: BtnSave", game.Output);
 			var code = File.ReadAllText(Path.Combine(folder, "Flow.Generated.cs"));
 			Assert.DoesNotContain("MailboxArea", code);
@@ -52,7 +52,7 @@ namespace MM6.Tests
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
 			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed" });
-			ToolScenes.Run(game, "wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\nkey F9\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n", ToolScenes.GameFlags);
+			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\nkey F9\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n", ToolScenes.GameFlags);
 			Assert.Equal(2, game.Output.Split('\n').Count(l => l == "No visible widget to click: @Edit"));
 		}
 	}
