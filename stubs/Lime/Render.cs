@@ -1,5 +1,6 @@
 // Stand-in for the Lime engine (headless): renderer, render chain, textures, fonts and shaders keep plain state and draw nothing.
 using System.Collections.Generic;
+using System.Linq;
 using ProtoBuf;
 
 namespace Lime
@@ -36,7 +37,11 @@ namespace Lime
 	{
 		[ProtoMember(1)]
 		public string Path { get; set; }
-		public bool IsStubTexture { get { return true; } }
+		// Nothing is drawn: a texture is a blank placeholder unless the bundle holds its file (under any extension).
+		public bool IsStubTexture
+		{
+			get { return AssetsBundle.Instance == null || !AssetsBundle.Instance.EnumerateFiles().Any(f => System.IO.Path.ChangeExtension(f, null) == Path); }
+		}
 		public SerializableTexture() { }
 		public SerializableTexture(string path) { Path = path; }
 	}
