@@ -10,8 +10,8 @@ namespace MM6
 	/// </summary>
 	public class SoundManager
 	{
-		public const string SoundsFolder = "Audio/Sounds/";
-		public const string MusicFolder = "Audio/Music/";
+		const string SoundsFolder = "Audio/Sounds/";
+		const string MusicFolder = "Audio/Music/";
 
 		static SoundManager instance;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -58,9 +57,7 @@ namespace MM6.Tests
 		{
 			game.Run("wait 1\nclick @BtnPlay\nwait 3\n" + input, GameFlags);
 			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
-			var profile = game.ReadAppData().Profiles[0];
-			profile.SetGame("Story");
-			return profile.Game;
+			return TutorialTests.SavedGame(game);
 		}
 	}
 
@@ -77,9 +74,7 @@ namespace MM6.Tests
 				Assert.Equal(new System.Drawing.Size(1024, 768), screenshot.Size);
 			}
 			Assert.Contains("Start location: A02_Foyer", game.Output);
-			var profile = game.ReadAppData().Profiles[0];
-			profile.SetGame("Story");
-			Assert.Equal("A02_Foyer", profile.Game.CurrentLocation.Id);
+			Assert.Equal("A02_Foyer", TutorialTests.SavedGame(game).CurrentLocation.Id);
 		}
 
 		[Fact]
@@ -152,12 +147,7 @@ namespace MM6.Tests
 		{
 			// Z (a cheat) takes a hint, which empties the charge; it fills in 30 s of game time. After 30 presses
 			// of the key (each frame of a press scaled, its release frame not) the window closes one second later.
-			Func<string, float> chargeAfter = key => {
-				var game = TestScenes.Story(new GameProcess()).Run("wait 1\nclick @BtnPlay\nwait 3\nkey Z\n" + string.Concat(Enumerable.Repeat("key " + key + "\n", 30)), ToolScenes.GameFlags);
-				var profile = game.ReadAppData().Profiles[0];
-				profile.SetGame("Story");
-				return profile.Game.HintCharge;
-			};
+			Func<string, float> chargeAfter = key => ToolScenes.Play(TestScenes.Story(new GameProcess()), "key Z\n" + string.Concat(Enumerable.Repeat("key " + key + "\n", 30))).HintCharge;
 			Assert.Equal((30 * 10 + 30 + 60) / 60f / 30, chargeAfter("ShiftLeft"), 2);
 			Assert.Equal((30 * 10 + 30 + 60) / 60f / 30, chargeAfter("Mouse0"), 2);
 			Assert.Equal((30 * 0.1f + 30 + 60) / 60f / 30, chargeAfter("ControlLeft"), 2);

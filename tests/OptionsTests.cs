@@ -1,4 +1,3 @@
-using System.IO;
 using Lime;
 using MM6.Shell;
 using Xunit;
@@ -7,28 +6,14 @@ namespace MM6.Tests
 {
 	public class OptionsTests
 	{
-		// GameModel.Populate is not safe to call from tests running in parallel.
-		internal static void Populate()
-		{
-			lock (typeof(GameModel)) {
-				GameModel.Populate();
-			}
-		}
-
 		// The options scene with sized volume sliders away from the blank placeholders at the origin (a click
 		// sets a slider from where it falls on it); the rest of it is blank, so its other lookups make placeholders.
 		static GameProcess WithSliders()
 		{
 			var game = new GameProcess();
-			Populate();
-			var scene = new Frame("Shell/Options.scene");
-			scene.AddNode(new Slider { Id = "@Music_Slider", Position = new Vector2(100, 100), Size = new Vector2(200, 20) });
-			scene.AddNode(new Slider { Id = "@Sound_Slider", Position = new Vector2(100, 200), Size = new Vector2(200, 20) });
-			var path = Path.Combine(game.Folder, "Data.Desktop", "Shell", "Options.scene");
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			using (var stream = File.Create(path)) {
-				Serialization.Serializer.Serialize(stream, scene);
-			}
+			TestScenes.WriteScene(game.Folder, "Shell/Options.scene",
+				new Slider { Id = "@Music_Slider", Position = new Vector2(100, 100), Size = new Vector2(200, 20) },
+				new Slider { Id = "@Sound_Slider", Position = new Vector2(100, 200), Size = new Vector2(200, 20) });
 			return game;
 		}
 
@@ -58,7 +43,6 @@ namespace MM6.Tests
 		[Fact]
 		public void OptionsFromTheInGameMenuChangeTheSettings()
 		{
-			Populate();
 			var game = TestScenes.Story(new GameProcess()).Run("wait 1\nclick @BtnPlay\nwait 3\nclick @BtnMenu\nwait 1\nclick @CheckFullScreen\nclick @CheckVoices\nclick @BtnClose\nwait 1\nclick @BtnMenu\n", "--NoLauncher", "--NoEnterName", "--NoSplash", "--NoTutorial");
 			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
 			var data = game.ReadAppData();
@@ -93,7 +77,7 @@ namespace MM6.Tests
 		[Fact]
 		public void OptionsShowTheSavedVolumesAndLockFullScreenWithoutWindowMode()
 		{
-			OptionsTests.Populate();
+			GameModel.Populate();
 			The.Application.AppData = new AppData { MusicVolume = 0.25f, EffectsVolume = 0.64f };
 			Application.IsWindowModeAllowed = false;
 			try {
@@ -114,7 +98,7 @@ namespace MM6.Tests
 		[Fact]
 		public void DeactivatingOpensOnePauseThatPausesTheAudioUntilItCloses()
 		{
-			OptionsTests.Populate();
+			GameModel.Populate();
 			The.Application.OnDeactivate();
 			var pause = GamePaused.Instance;
 			The.Application.OnDeactivate();

@@ -110,9 +110,7 @@ namespace MM6.Tests
 			var wait = "\nwait " + seconds + "\n";
 			game.Run("wait 1\nclick @BtnPlay" + wait + string.Concat(clicks.Split(' ').Select(c => "click " + c + wait)), new[] { "--NoLauncher", "--NoEnterName", "--NoSplash", "--NoTutorial" }.Concat(flags).ToArray());
 			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
-			var profile = game.ReadAppData().Profiles[0];
-			profile.SetGame("Story");
-			return profile.Game;
+			return TutorialTests.SavedGame(game);
 		}
 
 		[Fact]

@@ -9,22 +9,6 @@ namespace MM6.Tests
 	{
 		static readonly string[] Letters = Enumerable.Range('A', 26).Select(c => ((char)c).ToString()).Concat(new[] { "Space" }).ToArray();
 
-		// A scene of the bundle whose root is blank (the test's own folder has no bundle), so the game's
-		// other lookups in it still make placeholders.
-		static void WriteScene(GameProcess game, string path, params Widget[] nodes)
-		{
-			GameModel.Populate();
-			var scene = new Frame(path);
-			foreach (var node in nodes) {
-				scene.AddNode(node);
-			}
-			path = Path.Combine(game.Folder, "Data.Desktop", path);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			using (var stream = File.Create(path)) {
-				Serialization.Serializer.Serialize(stream, scene);
-			}
-		}
-
 		// The main menu with the typewriter's key widgets for the letters and the space bar, which it types by.
 		static GameProcess WithProfiles(params string[] names)
 		{
@@ -35,7 +19,7 @@ namespace MM6.Tests
 			}
 			var typewriter = new Frame { Id = ">TypeWriter_Ani" };
 			typewriter.AddNode(keyboard);
-			WriteScene(game, "Shell/MainMenu.scene", typewriter);
+			TestScenes.WriteScene(game.Folder, "Shell/MainMenu.scene", typewriter);
 			if (names.Length > 0) {
 				var data = new AppData();
 				data.Profiles.AddRange(names.Select(n => new Profile(n)));
@@ -44,8 +28,9 @@ namespace MM6.Tests
 			return game;
 		}
 
-		static void Save(GameProcess game, AppData data)
+		internal static void Save(GameProcess game, AppData data)
 		{
+			GameModel.Populate();
 			Directory.CreateDirectory(game.DataFolder);
 			Serialization.WriteObjectToFile(game.AppDataPath, data);
 		}
@@ -83,7 +68,7 @@ namespace MM6.Tests
 		{
 			// The sliders' middles are 60.6 and 45 seconds.
 			var game = WithProfiles();
-			WriteScene(game, "Shell/Difficulty.scene",
+			TestScenes.WriteScene(game.Folder, "Shell/Difficulty.scene",
 				new Slider { Id = "@TimeHintSlider", Position = new Vector2(100, 100), Size = new Vector2(200, 20), RangeMax = 121.2f },
 				new Slider { Id = "@TimeSolveSlider", Position = new Vector2(100, 200), Size = new Vector2(200, 20), RangeMin = 30, RangeMax = 60 });
 			var data = Run(game, "wait 1\ntype Bob\nkey Enter\nwait 3\nclick >BtnExpert\nclick >BtnCustom\nclick @Objectives\nclick @SolvePuzzles\n" +

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Lime;
 using MM6.RavenRelated;
@@ -16,8 +15,7 @@ namespace MM6.Tests
 			TestScenes.WriteScene(game.Folder, "Shell/RavenRoomBuyDialog.scene", new SimpleText { Id = "@Cost", Text = "Cost: {0}" });
 			var data = new AppData();
 			data.Profiles.Add(profile);
-			Directory.CreateDirectory(game.DataFolder);
-			Serialization.WriteObjectToFile(game.AppDataPath, data);
+			ProfileTests.Save(game, data);
 			return game;
 		}
 
@@ -58,15 +56,8 @@ namespace MM6.Tests
 		[Fact]
 		public void ACoinAndACloverPickedUpAreCountedInTheProfileOnce()
 		{
-			// The story's start up to the clover and the window close-up's coin, with the flights that take them.
+			// The story's start up to the clover and the window close-up's coin.
 			var game = TutorialTests.Story();
-			var flights = new Frame("none");
-			foreach (var id in new[] { "Unlocker", "Item" }) {
-				var flight = new Frame { Id = id };
-				flight.Markers.AddStopMarker("End", 4);
-				flights.AddNode(flight);
-			}
-			Serialization.WriteObjectToFile(Path.Combine(game.Folder, "Data.Desktop", "Common", "FlightAnimations.scene"), flights);
 			game.Run("wait 1\nclick @BtnPlay\nwait 3\n" + TutorialTests.Clicks(TutorialTests.ToTheHouseDoor) + TutorialTests.Clicks("Clover", "Clover", "ExitToWindowCU", "Raven_Coin", "Raven_Coin"), Args);
 			Assert.Equal(new[] { "No visible widget to click: Clover", "No visible widget to click: Raven_Coin" }, TutorialTests.Misses(game));
 			var profile = game.ReadAppData().Profiles[0];

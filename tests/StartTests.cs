@@ -150,9 +150,7 @@ namespace MM6.Tests
 		{
 			data.Profiles.Add(new Profile("Ann"));
 			data.Profiles.Add(new Profile("Bob"));
-			GameModel.Populate();
-			Directory.CreateDirectory(game.DataFolder);
-			Lime.Serialization.WriteObjectToFile(game.AppDataPath, data);
+			ProfileTests.Save(game, data);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Kumquat;
 using MM6.Locations;
 using Xunit;
@@ -10,50 +9,31 @@ namespace MM6.Tests
 	public class ToolsTests
 	{
 		[Fact]
-		public void ScenarioEditorSavesTheFlowAsCode()
-		{
-			var game = ToolScenes.AllLocations(new GameProcess());
-			Directory.CreateDirectory(Path.Combine(game.Folder, "MM6.Game", "Gameplay", "ScenarioHelpers"));
-			ToolScenes.Play(game, "key F3\nwait 1\nclick BtnSave\nwait 1\n");
-			var code = File.ReadAllText(Path.Combine(game.Folder, "MM6.Game", "Gameplay", "ScenarioHelpers", "Flow.Generated.cs"));
-			Assert.StartsWith("using MM6.Locations;", code);
-			Assert.Contains("\t\t\tSteps.Add(new StepClick(A01_Study_Ext.Ids.Id, A01_Study_Ext.Ids.MailboxArea));\n", code);
-			// The tool's id class is the location whose scene holds the tool.
-			Assert.Contains("\t\t\tSteps.Add(new StepUse(A01_Study_Ext.Ids.Id, A01_Study_Ext.Ids.RavenOnRoofArea, A01a_StudyExt_Window_CU.Ids.BirdSeed));\n", code);
-		}
-
-		[Fact]
-		public void BBTEditorWritesTheLocationsWrongToolTexts()
-		{
-			var game = ToolScenes.AllLocations(new GameProcess());
-			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]Nothing" });
-			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\ntype  there\nclick @BtnOk\nwait 1\n", ToolScenes.GameFlags);
-			Assert.True(game.ExitCode == 0 && !game.Output.Contains("No visible widget"), game.Output);
-			var code = File.ReadAllText(Path.Combine(game.Folder, "MM6.Game", "Source", "BBTs", "Chapter_A", "A02_Foyer.cs"));
-			Assert.Contains("\tpublic sealed partial class A02_Foyer : Location\n", code);
-			Assert.Contains("\t\t\tTestArea.WrongToolUseBBTText = \"[9]Nothing there\";\n", code);
-		}
-
-
-		[Fact]
-		public void ScenarioEditorRemovesAStepAndClosesOnF3Again()
+		public void ScenarioEditorRemovesAStepSavesTheFlowAsCodeAndClosesOnF3Again()
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
 			var folder = Directory.CreateDirectory(Path.Combine(game.Folder, "MM6.Game", "Gameplay", "ScenarioHelpers")).FullName;
 			game.Run("wait 1\nclick @BtnPlay\nwait 3\nkey F3\nwait 1\nclick Button\nclick BtnSave\nkey F3\nwait 1\nclick BtnSave\n", ToolScenes.GameFlags);
 			Assert.Contains("No visible widget to click: BtnSave", game.Output);
 			var code = File.ReadAllText(Path.Combine(folder, "Flow.Generated.cs"));
+			Assert.StartsWith("using MM6.Locations;", code);
 			Assert.DoesNotContain("MailboxArea", code);
 			Assert.Contains("\n\t\t\tSteps.Add(new StepClick(A01_Study_Ext.Ids.Id, A01_Study_Ext.Ids.DiaryArea));\n", code);
+			// The tool's id class is the location whose scene holds the tool.
+			Assert.Contains("\t\t\tSteps.Add(new StepUse(A01_Study_Ext.Ids.Id, A01_Study_Ext.Ids.RavenOnRoofArea, A01a_StudyExt_Window_CU.Ids.BirdSeed));\n", code);
 		}
 
 		[Fact]
-		public void BBTEditorModeIsOffUntilF9AndAfterF9Again()
+		public void BBTEditorModeIsOnlyOnBetweenF9AndF9AgainAndWritesTheLocationsWrongToolTexts()
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
-			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed" });
-			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\nkey F9\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n", ToolScenes.GameFlags);
-			Assert.Equal(2, game.Output.Split('\n').Count(l => l == "No visible widget to click: @Edit"));
+			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]Nothing" });
+			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n" +
+				"key F9\nclick TestArea\nkey MouseMiddle\nwait 1\ntype  there\nclick @BtnOk\nwait 1\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n", ToolScenes.GameFlags);
+			Assert.Equal(new[] { "No visible widget to click: @Edit", "No visible widget to click: @Edit" }, TutorialTests.Misses(game));
+			var code = File.ReadAllText(Path.Combine(game.Folder, "MM6.Game", "Source", "BBTs", "Chapter_A", "A02_Foyer.cs"));
+			Assert.Contains("\tpublic sealed partial class A02_Foyer : Location\n", code);
+			Assert.Contains("\t\t\tTestArea.WrongToolUseBBTText = \"[9]Nothing there\";\n", code);
 		}
 	}
 

@@ -38,7 +38,7 @@ namespace MM6.Tests
 			return game.Output.Split('\n').Where(l => l.StartsWith("No visible widget")).Select(l => l.Trim()).ToArray();
 		}
 
-		static Game SavedGame(GameProcess game)
+		internal static Game SavedGame(GameProcess game)
 		{
 			var profile = game.ReadAppData().Profiles[0];
 			profile.SetGame("Story");

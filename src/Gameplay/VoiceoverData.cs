@@ -37,7 +37,7 @@ namespace MM6.Gameplay
 
 	public static class VoiceoverExtensions
 	{
-		public const string VoiceoverFolder = "Audio/Voiceover/";
+		const string VoiceoverFolder = "Audio/Voiceover/";
 
 		public static VoiceoverData Play(this Voiceover voiceover)
 		{

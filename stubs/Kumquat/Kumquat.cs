@@ -162,8 +162,6 @@ namespace Kumquat
 		public static void PopulateSerializerByKumquatTypes()
 		{
 			Serialization.Serializer[typeof(Frame)].AddSubType(200, typeof(Stone));
-			Serialization.Serializer.Add(typeof(Router), true);
-			Serialization.Serializer.Add(typeof(Warehouse), true);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Lime
 		public static int MsecsToFrames(int msecs) { return msecs * FramesPerSecond / 1000; }
 	}
 
-	public enum MarkerAction { None, Play, Stop, Jump }
+	public enum MarkerAction { None, Play, Stop }
 
 	[ProtoContract]
 	public class Marker
@@ -25,8 +25,6 @@ namespace Lime
 		public int Frame { get; set; }
 		[ProtoMember(3)]
 		public MarkerAction Action { get; set; }
-		[ProtoMember(4)]
-		public string JumpTo { get; set; }
 		public int Time { get { return AnimationUtils.FramesToMsecs(Frame); } }
 		public Marker Clone() { return (Marker)MemberwiseClone(); }
 	}
@@ -189,8 +187,6 @@ namespace Lime
 		readonly List<Animator> list = new List<Animator>();
 
 		public AnimatorCollection(Node owner) { this.owner = owner; }
-
-		public int Count { get { return list.Count; } }
 
 		// The animator of that property, made (of the property's type) when the node has none.
 		public Animator this[string propertyName]

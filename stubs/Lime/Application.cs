@@ -50,14 +50,8 @@ namespace Lime
 		// The window's GL context, made current with the window.
 		GameView() { HeadlessGL.MakeCurrent(); }
 		public System.Drawing.Icon Icon { get; set; }
-		public bool FullScreen { get; set; }
-		public string CursorName { get; private set; }
-		public IntVector2 CursorHotSpot { get; private set; }
-		public void SetCursor(string name, IntVector2 hotSpot)
-		{
-			CursorName = name;
-			CursorHotSpot = hotSpot;
-		}
+		// No window: there is no cursor to show and nothing to swap.
+		public void SetCursor(string name, IntVector2 hotSpot) { }
 		public void SwapBuffers() { }
 	}
 
@@ -77,7 +71,8 @@ namespace Lime
 			Current = modes[index];
 			app.WindowSize = Current;
 		}
-		public void SetFullscreen(bool fullScreen) { GameView.Instance.FullScreen = fullScreen; }
+		// No window to fill the screen with.
+		public void SetFullscreen(bool fullScreen) { }
 		public void Update() { }
 		public void OnRenderFrame() { }
 	}

@@ -4,7 +4,7 @@ using ProtoBuf;
 
 namespace Lime
 {
-	public enum AudioChannelGroup { Effects, Music, Voice }
+	public enum AudioChannelGroup { Effects, Music }
 
 	[ProtoContract]
 	public class SerializableSample
@@ -18,18 +18,9 @@ namespace Lime
 	// A silent sound: nothing is decoded, so a sound that does not loop is over as soon as it starts.
 	public class Sound
 	{
-		public string Path { get; private set; }
-		public AudioChannelGroup Group { get; private set; }
-		public bool Looping { get; private set; }
 		public bool IsStopped { get; private set; }
 		public float Volume { get; set; } = 1;
-		public Sound(string path, AudioChannelGroup group, bool looping)
-		{
-			Path = path;
-			Group = group;
-			Looping = looping;
-			IsStopped = !looping;
-		}
+		public Sound(bool looping) { IsStopped = !looping; }
 		public void Stop() { IsStopped = true; }
 	}
 
@@ -47,6 +38,6 @@ namespace Lime
 		public static void ResumeAll() { IsPaused = false; }
 		// Keeps the audio device awake; a silent device needs nothing.
 		public static void BumpAll() { }
-		public static Sound Play(string path, AudioChannelGroup group, bool looping = false) { return new Sound(path, group, looping); }
+		public static Sound Play(string path, AudioChannelGroup group, bool looping = false) { return new Sound(looping); }
 	}
 }

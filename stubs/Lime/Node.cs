@@ -75,8 +75,8 @@ namespace Lime
 		public void PushNode(Node node) { Nodes.Push(node); }
 		public void AddToNode(Node node) { node.Nodes.Add(this); }
 		public void PushToNode(Node node) { node.Nodes.Push(this); }
-		public void InsertToNodesBefore(Node sibling) { Unlink(); sibling.Parent.Nodes.Insert(sibling.Parent.Nodes.IndexOf(sibling), this); }
-		public void InsertToNodesAfter(Node sibling) { Unlink(); sibling.Parent.Nodes.Insert(sibling.Parent.Nodes.IndexOf(sibling) + 1, this); }
+		public void InsertToNodesBefore(Node sibling) { sibling.Parent.Nodes.Insert(sibling.Parent.Nodes.IndexOf(sibling), this); }
+		public void InsertToNodesAfter(Node sibling) { sibling.Parent.Nodes.Insert(sibling.Parent.Nodes.IndexOf(sibling) + 1, this); }
 
 		public void Unlink()
 		{
@@ -150,9 +150,7 @@ namespace Lime
 
 		public virtual void Update(float delta)
 		{
-			if (Updating != null) {
-				Updating(delta);
-			}
+			Updating?.Invoke(delta);
 			AdvanceAnimation(delta);
 			Tasks.Update(delta);
 			foreach (var node in Nodes.ToArray()) {
@@ -160,9 +158,7 @@ namespace Lime
 					node.Update(delta);
 				}
 			}
-			if (Updated != null) {
-				Updated(delta);
-			}
+			Updated?.Invoke(delta);
 		}
 
 		// Starts the animation at the marker of that name.
@@ -191,7 +187,7 @@ namespace Lime
 
 		public bool WereMarkerPassed(Marker marker) { return marker != null && time >= marker.Time; }
 
-		// Moves the timeline on by delta seconds: a Stop marker passed stops it, a Jump marker moves it.
+		// Moves the timeline on by delta seconds: a Stop marker passed stops it.
 		public void AdvanceAnimation(float delta)
 		{
 			if (!IsRunning) {
@@ -206,20 +202,12 @@ namespace Lime
 				return;
 			}
 			var to = time + delta * 1000 * AnimationSpeed;
-			foreach (var marker in Markers.OrderBy(m => m.Frame).ToList()) {
+			foreach (var marker in Markers.OrderBy(m => m.Frame)) {
 				var t = marker.Time;
-				if ((t > time || (justStarted && t == time)) && t <= to) {
-					if (marker.Action == MarkerAction.Stop) {
-						AnimationTime = t;
-						StopAnimation();
-						return;
-					}
-					var target = marker.Action == MarkerAction.Jump ? Markers.TryFind(marker.JumpTo) : null;
-					if (target != null) {
-						AnimationTime = target.Time;
-						justStarted = true;
-						return;
-					}
+				if ((t > time || (justStarted && t == time)) && t <= to && marker.Action == MarkerAction.Stop) {
+					AnimationTime = t;
+					StopAnimation();
+					return;
 				}
 			}
 			justStarted = false;
@@ -231,9 +219,7 @@ namespace Lime
 		{
 			justStarted = false;
 			IsRunning = false;
-			if (AnimationStopped != null) {
-				AnimationStopped();
-			}
+			AnimationStopped?.Invoke();
 		}
 
 		// A node's animators are keyed on its parent's timeline.
@@ -246,8 +232,6 @@ namespace Lime
 
 		public T DeepCloneFast<T>() where T : Node { return (T)CloneNode(); }
 		public T DeepCloneSafe<T>() where T : Node { return (T)CloneNode(); }
-		public Node DeepCloneFast() { return CloneNode(); }
-		public Node DeepCloneSafe() { return CloneNode(); }
 
 		protected virtual Node CloneNode()
 		{
@@ -286,7 +270,6 @@ namespace Lime
 		public void Add(Node node) { Insert(list.Count, node); }
 		public void Push(Node node) { Insert(0, node); }
 		public int IndexOf(Node node) { return list.IndexOf(node); }
-		public bool Contains(Node node) { return list.Contains(node); }
 		public Node[] ToArray() { return list.ToArray(); }
 		public void Sort(Comparison<Node> comparison) { list.Sort(comparison); }
 
@@ -304,16 +287,11 @@ namespace Lime
 			node.Parent = owner;
 		}
 
-		public bool Remove(Node node)
+		public void Remove(Node node)
 		{
-			if (!list.Remove(node)) {
-				return false;
-			}
+			list.Remove(node);
 			node.Parent = null;
-			return true;
 		}
-
-		public void RemoveAt(int index) { Remove(list[index]); }
 
 		public void Clear()
 		{

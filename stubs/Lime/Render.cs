@@ -27,8 +27,6 @@ namespace Lime
 
 	public interface ITexture
 	{
-		string Path { get; }
-		// No image is ever loaded (headless), so every texture is a blank placeholder.
 		bool IsStubTexture { get; }
 	}
 
@@ -49,11 +47,10 @@ namespace Lime
 	// A movie whose frames can't be decoded: it ends as soon as it is played.
 	public class MovieTexture : ITexture
 	{
-		public string Path { get; set; }
 		public bool IsStubTexture { get { return true; } }
 		public bool Stopped { get; private set; } = true;
 		public bool Paused { get; private set; }
-		public void Play() { Stopped = true; Paused = false; }
+		public void Play() { Stop(); }
 		public void Pause() { Paused = !Stopped; }
 		public void Stop() { Stopped = true; Paused = false; }
 	}
@@ -66,10 +63,8 @@ namespace Lime
 
 	public class Font
 	{
-		public string Name { get; private set; }
 		// No font file is read (headless): a font has no glyphs.
 		public readonly List<char> Chars = new List<char>();
-		public Font(string name) { Name = name; }
 	}
 
 	public class FontPool
@@ -82,7 +77,7 @@ namespace Lime
 			{
 				Font font;
 				if (!fonts.TryGetValue(name ?? "", out font)) {
-					fonts[name ?? ""] = font = new Font(name);
+					fonts[name ?? ""] = font = new Font();
 				}
 				return font;
 			}

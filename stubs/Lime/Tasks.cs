@@ -1,19 +1,17 @@
 // Stand-in for the Lime engine: the task list that runs IEnumerator<object> coroutines on a node's update.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Lime
 {
 	// A task yields: a number (wait that many seconds; 0 or null waits one frame), another IEnumerator<object>
-	// (run it, wait for its end), a node (wait until its animation stops) or nodes (wait until all stop).
+	// (run it, wait for its end), a node (wait until its animation stops) or a List<Node> (wait until all stop).
 	public class TaskList
 	{
 		class Task
 		{
 			public readonly Stack<IEnumerator<object>> Stack = new Stack<IEnumerator<object>>();
 			public float Wait;
-			public Node WaitNode;
 			public List<Node> WaitNodes;
 		}
 
@@ -57,10 +55,9 @@ namespace Lime
 					return true;
 				}
 			}
-			if (task.WaitNode != null && task.WaitNode.IsRunning || task.WaitNodes != null && task.WaitNodes.Any(n => n.IsRunning)) {
+			if (task.WaitNodes != null && task.WaitNodes.Any(n => n.IsRunning)) {
 				return true;
 			}
-			task.WaitNode = null;
 			task.WaitNodes = null;
 			while (task.Stack.Count > 0) {
 				var top = task.Stack.Peek();
@@ -74,10 +71,10 @@ namespace Lime
 					continue;
 				}
 				if (value is Node) {
-					task.WaitNode = (Node)value;
-				} else if (value is IEnumerable && !(value is string)) {
-					task.WaitNodes = ((IEnumerable)value).OfType<Node>().ToList();
-				} else if (value is float || value is int || value is double) {
+					task.WaitNodes = new List<Node> { (Node)value };
+				} else if (value is List<Node>) {
+					task.WaitNodes = (List<Node>)value;
+				} else if (value is float || value is int) {
 					task.Wait = System.Convert.ToSingle(value);
 				}
 				return true;

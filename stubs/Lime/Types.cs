@@ -7,7 +7,7 @@ using ProtoBuf;
 namespace Lime
 {
 	[ProtoContract]
-	public struct Vector2 : IEquatable<Vector2>
+	public struct Vector2
 	{
 		[ProtoMember(1, IsRequired = true)]
 		public float X;
@@ -28,10 +28,8 @@ namespace Lime
 		public static Vector2 operator /(Vector2 a, float k) { return new Vector2(a.X / k, a.Y / k); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return a.X == b.X && a.Y == b.Y; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-		public bool Equals(Vector2 other) { return this == other; }
 		public override bool Equals(object obj) { return obj is Vector2 && this == (Vector2)obj; }
 		public override int GetHashCode() { return X.GetHashCode() ^ (Y.GetHashCode() * 397); }
-		public override string ToString() { return string.Format("{0}, {1}", X, Y); }
 	}
 
 	public struct Vector3
@@ -41,7 +39,6 @@ namespace Lime
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
 		public static Vector3 operator *(float k, Vector3 a) { return new Vector3(a.X * k, a.Y * k, a.Z * k); }
-		public static Vector3 operator *(Vector3 a, float k) { return k * a; }
 	}
 
 	[ProtoContract]
@@ -57,19 +54,16 @@ namespace Lime
 		public byte A;
 		public Color4(byte r, byte g, byte b, byte a = 255) { R = r; G = g; B = b; A = a; }
 		public Color4(float r, float g, float b, float a = 1) : this(ToByte(r), ToByte(g), ToByte(b), ToByte(a)) { }
-		static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp(f, 0, 1) * 255); }
+		internal static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp(f, 0, 1) * 255); }
 		public static readonly Color4 White = new Color4(255, 255, 255);
 		public static readonly Color4 Black = new Color4(0, 0, 0);
 		public static readonly Color4 Gray = new Color4(128, 128, 128);
 		public static readonly Color4 DarkGray = new Color4(64, 64, 64);
 		public static readonly Color4 Green = new Color4(0, 255, 0);
 		public static readonly Color4 Transparent = new Color4(255, 255, 255, 0);
-		public static bool operator ==(Color4 a, Color4 b) { return a.R == b.R && a.G == b.G && a.B == b.B && a.A == b.A; }
-		public static bool operator !=(Color4 a, Color4 b) { return !(a == b); }
-		public bool Equals(Color4 other) { return this == other; }
-		public override bool Equals(object obj) { return obj is Color4 && this == (Color4)obj; }
+		public bool Equals(Color4 other) { return R == other.R && G == other.G && B == other.B && A == other.A; }
+		public override bool Equals(object obj) { return obj is Color4 && Equals((Color4)obj); }
 		public override int GetHashCode() { return R | (G << 8) | (B << 16) | (A << 24); }
-		public override string ToString() { return string.Format("{0}, {1}, {2}, {3}", R, G, B, A); }
 	}
 
 	public struct Size
@@ -77,7 +71,6 @@ namespace Lime
 		public int Width;
 		public int Height;
 		public Size(int width, int height) { Width = width; Height = height; }
-		public override string ToString() { return string.Format("{0}x{1}", Width, Height); }
 	}
 
 	public struct IntVector2
@@ -127,16 +120,13 @@ namespace Lime
 
 	public struct Transform
 	{
-		public Vector2 Position;
 		public Vector2 Scale;
-		public float Rotation;
 	}
 
 	public static class Mathf
 	{
-		public const float Pi = (float)Math.PI;
-		public const float DegToRad = Pi / 180;
-		public const float RadToDeg = 180 / Pi;
+		public const float DegToRad = (float)Math.PI / 180;
+		public const float RadToDeg = 180 / (float)Math.PI;
 		static readonly Random random = new Random();
 		public static float Abs(float x) { return Math.Abs(x); }
 		public static int Abs(int x) { return Math.Abs(x); }
@@ -168,9 +158,9 @@ namespace Lime
 
 	public enum HitTestMethod { BoundingRect, Contents }
 	public enum Blending { None, Alpha, Add, Multiply }
-	public enum HAlignment { Left, Center, Right }
-	public enum VAlignment { Top, Center, Bottom }
-	public enum TextOverflowMode { Default, Minify, Ellipsis, Ignore }
+	public enum HAlignment { Left, Center }
+	public enum VAlignment { Top, Center }
+	public enum TextOverflowMode { Default, Minify, Ellipsis }
 
 	public class Exception : System.Exception
 	{

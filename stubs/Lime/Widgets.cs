@@ -7,7 +7,7 @@ using ProtoBuf;
 
 namespace Lime
 {
-	public enum RenderTarget { None, A, B, C, D }
+	public enum RenderTarget { None, D }
 	public enum ClipMethod { None, ScissorTest }
 
 	[ProtoContract]
@@ -45,7 +45,7 @@ namespace Lime
 		[ProtoMember(14)]
 		string TexturePath
 		{
-			get { return Texture is SerializableTexture ? Texture.Path : null; }
+			get { return (Texture as SerializableTexture)?.Path; }
 			set { Texture = new SerializableTexture(value); }
 		}
 		public ITexture Texture { get; set; }
@@ -62,7 +62,7 @@ namespace Lime
 		public float Opacity
 		{
 			get { return Color.A / 255f; }
-			set { var c = Color; c.A = (byte)Math.Round(Mathf.Clamp(value, 0, 1) * 255); Color = c; }
+			set { var c = Color; c.A = Color4.ToByte(value); Color = c; }
 		}
 
 		public bool GloballyVisible
@@ -78,7 +78,7 @@ namespace Lime
 			return this;
 		}
 
-		public new Widget DeepCloneFast() { return (Widget)CloneNode(); }
+		public Widget DeepCloneFast() { return (Widget)CloneNode(); }
 
 		protected override Node CloneNode()
 		{
@@ -153,11 +153,7 @@ namespace Lime
 		public Transform CalcTransformInSpaceOf(Widget container)
 		{
 			var m = CalcTransitionToSpaceOf(container);
-			return new Transform {
-				Position = m.TransformVector(Pivot * Size),
-				Scale = new Vector2(Length(m.U), Length(m.V)),
-				Rotation = (float)Math.Atan2(m.U.Y, m.U.X) * Mathf.RadToDeg
-			};
+			return new Transform { Scale = new Vector2(m.U.Length, m.V.Length) };
 		}
 
 		// The bounds, in the widget's own space, of its sized descendants (its own rectangle when it has none).
@@ -181,7 +177,6 @@ namespace Lime
 		}
 
 		internal Vector2 WorldToLocal(Vector2 point) { return LocalToWorld().CalcInversed().TransformVector(point); }
-		static float Length(Vector2 v) { return (float)Math.Sqrt(v.X * v.X + v.Y * v.Y); }
 	}
 
 	// Input as a widget sees it: a widget that captures input (a dialog) hides it from the widgets outside it.
@@ -193,9 +188,8 @@ namespace Lime
 		public WidgetInput(Widget widget) { this.widget = widget; }
 
 		public void CaptureAll() { captors.Remove(widget); captors.Add(widget); }
-		public void ReleaseAll() { captors.Remove(widget); }
 		public void CaptureMouse() { CaptureAll(); }
-		public void ReleaseMouse() { ReleaseAll(); }
+		public void ReleaseMouse() { captors.Remove(widget); }
 		public bool WasMousePressed(int button = 0) { return IsAccessible(widget) && Lime.Input.WasMousePressed(button); }
 		public bool WasMouseReleased(int button = 0) { return IsAccessible(widget) && Lime.Input.WasMouseReleased(button); }
 
@@ -361,9 +355,7 @@ namespace Lime
 			if (Enabled && Width > 0 && Lime.Input.WasMousePressed() && IsMouseOver()) {
 				var mouse = WorldToLocal(Lime.Input.MousePosition);
 				Value = RangeMin + Mathf.Clamp(mouse.X / Width, 0, 1) * (RangeMax - RangeMin);
-				if (Changed != null) {
-					Changed();
-				}
+				Changed?.Invoke();
 			}
 			base.Update(delta);
 		}
@@ -409,7 +401,7 @@ namespace Lime
 				if (Lime.Input.WasKeyPressed(Key.BackSpace) && !string.IsNullOrEmpty(Text)) {
 					Text = Text.Substring(0, Text.Length - 1);
 				}
-				Text += new string((Lime.Input.TextInput ?? "").Where(c => !char.IsControl(c)).ToArray());
+				Text += new string(Lime.Input.TextInput.Where(c => !char.IsControl(c)).ToArray());
 			}
 			base.Update(delta);
 		}
@@ -425,7 +417,7 @@ namespace Lime
 	[ProtoContract]
 	public class DistortionMesh : Widget { }
 
-	// Plays its sample through the (silent) audio system.
+	// Plays its sample as a silent sound, like the audio system.
 	[ProtoContract]
 	public class Audio : Node
 	{
@@ -434,13 +426,11 @@ namespace Lime
 		[ProtoMember(2)]
 		public bool Looping { get; set; }
 		[ProtoMember(3)]
-		public AudioChannelGroup Group { get; set; }
-		[ProtoMember(4)]
 		public float Volume { get { return volume; } set { volume = value; if (sound != null) { sound.Volume = value; } } }
 		float volume = 1;
 		Sound sound;
 
-		public void Play() { sound = AudioSystem.Play(Sample == null ? null : Sample.Path, Group, Looping); sound.Volume = volume; }
+		public void Play() { sound = new Sound(Looping) { Volume = volume }; }
 		public void Stop() { if (sound != null) { sound.Stop(); } }
 		public bool IsPlaying() { return sound != null && !sound.IsStopped; }
 	}

@@ -29,11 +29,12 @@ namespace Sugar
 		public static void SafeInvoke<T>(this Action<T> action, T arg) { action?.Invoke(arg); }
 	}
 }
-namespace Sugar.Input { /* The game names this namespace only in using directives. */ public static class InputNamespace { } }
-namespace Sugar.Logic { /* The game names this namespace only in using directives. */ public static class LogicNamespace { } }
-namespace Sugar.Common { /* The game names this namespace only in using directives. */ public static class CommonNamespace { } }
-namespace Sugar.Scripting { /* The game names this namespace only in using directives. */ public static class ScriptingNamespace { } }
-namespace Sugar.Graphics { /* The game names this namespace only in using directives. */ public static class GraphicsNamespace { } }
-namespace Sugar.Events { /* The game names this namespace only in using directives. */ public static class EventsNamespace { } }
-namespace Sugar.Collections { /* The game names this namespace only in using directives. */ public static class CollectionsNamespace { } }
-namespace Sugar.Audio { /* The game names this namespace only in using directives. */ public static class AudioNamespace { } }
+// The game names these namespaces only in using directives.
+namespace Sugar.Input { public static class InputNamespace { } }
+namespace Sugar.Logic { public static class LogicNamespace { } }
+namespace Sugar.Common { public static class CommonNamespace { } }
+namespace Sugar.Scripting { public static class ScriptingNamespace { } }
+namespace Sugar.Graphics { public static class GraphicsNamespace { } }
+namespace Sugar.Events { public static class EventsNamespace { } }
+namespace Sugar.Collections { public static class CollectionsNamespace { } }
+namespace Sugar.Audio { public static class AudioNamespace { } }
