@@ -12,7 +12,7 @@ using Xunit;
 namespace MM6.Tests
 {
 	// The story's scenes (TestScenes) and a scene for every other location, each item its own hidden-object
-	// group; a warehouse of every tool the story's flow names; the BBT editor's text box. The game runs three
+	// group; a warehouse of every tool the story's flow names. The game runs three
 	// levels below its folder, from where the editors write into the folder (their ../../..).
 	public static class ToolScenes
 	{
@@ -43,7 +43,6 @@ namespace MM6.Tests
 				warehouse.Tools[id ?? "Raven"] = new Tool { Id = id ?? "Raven", GroupId = id };
 			}
 			Serialization.WriteObjectToFile(Path.Combine(game.Folder, "Data.Desktop", "Warehouse"), warehouse);
-			TestScenes.WriteScene(game.Folder, "Shell/EditBBT.scene", new TextBox { Id = "@Edit" });
 			Directory.CreateDirectory(WorkingFolder(game));
 			Directory.Move(Path.Combine(game.Folder, "Data.Desktop"), Path.Combine(WorkingFolder(game), "Data.Desktop"));
 			game.WorkingFolder = WorkingFolder(game);
@@ -130,7 +129,8 @@ namespace MM6.Tests
 		{
 			var game = new GameProcess();
 			TestScenes.WriteScene(game.Folder, "Locations/Test.scene", new ExitArea { Id = "ExitToNowhere", ExitTo = "Nowhere" }, new ExitArea { Id = "ExitToFoyer", ExitTo = "A02_Foyer" },
-				new Audio { Id = "Creak", Sample = new SerializableSample("Audio/Sounds/Creak") }, new Audio { Id = "Knock", Sample = new SerializableSample("Audio/Sounds/Knock") });
+				new Audio { Id = "Creak", Sample = new SerializableSample("Audio/Sounds/Creak") }, new Audio { Id = "Knock", Sample = new SerializableSample("Audio/Sounds/Knock") },
+				new SimpleText { Id = "Plaque", Text = "Foyer" });
 			Directory.CreateDirectory(Path.Combine(game.Folder, "Data.Desktop", "Audio", "Sounds"));
 			File.WriteAllText(Path.Combine(game.Folder, "Data.Desktop", "Audio", "Sounds", "Knock.sound"), "");
 			game.Run("wait 1\nkey F6\n", "--NoLauncher", "--Cheats", "--NoSplash", "--NoEnterName");
@@ -139,7 +139,8 @@ namespace MM6.Tests
 			Assert.Contains("[-]All exit areas correct.\n  /ExitToNowhere: ExitTo heads to Nowhere, and there is no such place.\n[", report);
 			Assert.Contains("[-]All exit areas have correct cursors\n  For this test Game must be started.\n", report);
 			Assert.Contains("[-]All sounds exist.\n  /Creak: no file\n[", report);
-			Assert.Contains("12 tests complete. 5 FAILED.", report);
+			Assert.Contains("[-]All text fonts are correct.\n  /Plaque: no font name\n[", report);
+			Assert.Contains("12 tests complete. 7 FAILED.", report);
 		}
 
 		[Fact]

@@ -98,7 +98,7 @@ namespace MM6.Locations
 				The.Game.CurrentLocation == this &&
 				!ExitToHOS.Enabled &&
 				((isLampCombineTutorialShown && The.Game.Locations.Combine_Lamp.IsVisited) ||
-				The.Game.Tutorial.Mode == (int)TutorialMode.Disabled);
+				The.Game.Tutorial.Mode == TutorialMode.Disabled);
 			if (isRavenRoomLogicAllowed)
 			{
 				// The logic is created once per instance. Later entries only show the widgets and

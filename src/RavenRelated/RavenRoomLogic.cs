@@ -55,12 +55,6 @@ namespace MM6.RavenRelated
 		public void Update(float delta)
 		{
 			foreach (var data in accessories) {
-				// An accessory bought in another raven room since this one was built is shown as
-				// bought, so it is not sold again.
-				if (!data.IsBought && The.Profile.RavenAccessories.IsBought(data.Accessory)) {
-					data.IsBought = true;
-					data.Widget = data.Widget;
-				}
 				data.IsHoverLocked = IsHoverLocked;
 				data.Update(delta);
 			}

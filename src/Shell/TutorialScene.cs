@@ -34,9 +34,9 @@ namespace MM6.Shell
 			scene.RunAnimationShow();
 			scene._Win.It.RunAnimation(tutorialType.ToString());
 			scene.It.Updated += Update;
-			scene._BtnSkip.It.Clicked += () => { The.Game.Tutorial.Mode = (int)TutorialMode.Off; };
-			scene._BtnFeaturesOnly.It.Clicked += () => { The.Game.Tutorial.Mode = (int)TutorialMode.FeatureOnly; };
-			if (The.Game.Tutorial.Mode == (int)TutorialMode.FeatureOnly)
+			scene._BtnSkip.It.Clicked += () => { The.Game.Tutorial.Mode = TutorialMode.Off; };
+			scene._BtnFeaturesOnly.It.Clicked += () => { The.Game.Tutorial.Mode = TutorialMode.FeatureOnly; };
+			if (The.Game.Tutorial.Mode == TutorialMode.FeatureOnly)
 			{
 				scene._BtnFeaturesOnly.It.Visible = false;
 			}
@@ -99,7 +99,7 @@ namespace MM6.Shell
 
 		void Update(float delta)
 		{
-			if (The.Game.Tutorial.Mode == (int)TutorialMode.FeatureOnly)
+			if (The.Game.Tutorial.Mode == TutorialMode.FeatureOnly)
 			{
 				scene._BtnFeaturesOnly.It.Visible = false;
 			}

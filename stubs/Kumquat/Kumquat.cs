@@ -88,7 +88,7 @@ namespace Kumquat
 		public bool IsInteractiveHOOnly { get; set; }
 
 		// The mouse button went up over the tool in this frame.
-		public bool WasClicked() { return Input.WasMouseReleased() && IsMouseOver(); }
+		public bool WasClicked() { return Lime.Input.WasMouseReleased() && IsMouseOver(); }
 	}
 
 	// Marks a location's method that runs when the area of that id is touched with a right tool (or no tool is needed).

@@ -12,7 +12,6 @@ namespace Lime
 
 	[ProtoContract]
 	[ProtoInclude(100, typeof(Frame))]
-	[ProtoInclude(101, typeof(TextBox))]
 	[ProtoInclude(102, typeof(ParticleEmitter))]
 	[ProtoInclude(103, typeof(DistortionMesh))]
 	[ProtoInclude(104, typeof(PopupMenu.RoundedRectangle))]
@@ -191,7 +190,6 @@ namespace Lime
 		public void CaptureMouse() { CaptureAll(); }
 		public void ReleaseMouse() { captors.Remove(widget); }
 		public bool WasMousePressed(int button = 0) { return IsAccessible(widget) && Lime.Input.WasMousePressed(button); }
-		public bool WasMouseReleased(int button = 0) { return IsAccessible(widget) && Lime.Input.WasMouseReleased(button); }
 
 		// The latest captor still in the world, or null.
 		public static Widget Captor
@@ -254,7 +252,7 @@ namespace Lime
 	}
 
 	// The widget kinds derive one from another (Image, Button, SimpleText, RichText, Slider, Spline, NineGrid,
-	// Movie), so that a blank placeholder, a Movie, survives every cast the generated scene wrappers make.
+	// TextBox, Movie), so that a blank placeholder, a Movie, survives every cast the generated scene wrappers make.
 	[ProtoContract]
 	[ProtoInclude(100, typeof(Button))]
 	public class Image : Frame
@@ -286,7 +284,7 @@ namespace Lime
 	public class SimpleText : Button
 	{
 		[ProtoMember(1)]
-		public SerializableFont Font { get; set; }
+		public SerializableFont Font { get; set; } = new SerializableFont();
 		[ProtoMember(2)]
 		public float FontHeight { get; set; } = 20;
 		[ProtoMember(3)]
@@ -366,7 +364,7 @@ namespace Lime
 	public class Spline : Slider { }
 
 	[ProtoContract]
-	[ProtoInclude(100, typeof(Movie))]
+	[ProtoInclude(100, typeof(TextBox))]
 	public class NineGrid : Spline
 	{
 		[ProtoMember(1)]
@@ -379,18 +377,10 @@ namespace Lime
 		public float BottomOffset { get; set; }
 	}
 
-	[ProtoContract]
-	public class Movie : NineGrid
-	{
-		public Movie() { Texture = new MovieTexture(); }
-		public void Play() { ((MovieTexture)Texture).Play(); }
-		public void Pause() { ((MovieTexture)Texture).Pause(); }
-		public void Stop() { ((MovieTexture)Texture).Stop(); }
-	}
-
 	// Takes the typed text while it has the focus (Autofocus).
 	[ProtoContract]
-	public class TextBox : Widget
+	[ProtoInclude(100, typeof(Movie))]
+	public class TextBox : NineGrid
 	{
 		[ProtoMember(1)]
 		public bool Autofocus { get; set; }
@@ -405,6 +395,15 @@ namespace Lime
 			}
 			base.Update(delta);
 		}
+	}
+
+	[ProtoContract]
+	public class Movie : TextBox
+	{
+		public Movie() { Texture = new MovieTexture(); }
+		public void Play() { ((MovieTexture)Texture).Play(); }
+		public void Pause() { ((MovieTexture)Texture).Pause(); }
+		public void Stop() { ((MovieTexture)Texture).Stop(); }
 	}
 
 	[ProtoContract]
@@ -442,7 +441,7 @@ namespace Lime
 	public class TextStyle : Node
 	{
 		[ProtoMember(1)]
-		public SerializableFont Font { get; set; }
+		public SerializableFont Font { get; set; } = new SerializableFont();
 	}
 
 	public static class PopupMenu

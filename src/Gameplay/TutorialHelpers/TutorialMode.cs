@@ -5,10 +5,10 @@ namespace MM6.Gameplay.TutorialHelpers
 	/// here). Off, set by the skip button, and Disabled, the "no tutorial" choice of the help dialog,
 	/// are the same value.
 	/// </summary>
-	public enum TutorialMode
+	public static class TutorialMode
 	{
-		Off = 0,
-		FeatureOnly = 2,
-		Disabled = Off
+		public const int Off = 0;
+		public const int FeatureOnly = 2;
+		public const int Disabled = Off;
 	}
 }
