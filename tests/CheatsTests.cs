@@ -144,6 +144,27 @@ namespace MM6.Tests
 		}
 
 		[Fact]
+		public void ShiftF8ExportsTheLocationsImagesAsLayersWeldedByThePngWelder()
+		{
+			var game = TestScenes.Story(new GameProcess { OnXDisplay = true });
+			var scenePath = Path.Combine(game.Folder, "Data.Desktop", "Locations", "Chapter_A", "A01_Study_Ext", "A01_Study_Ext.scene");
+			var scene = Serialization.ReadObjectFromFile<Frame>(scenePath);
+			scene.AddNode(new Lime.Image { Id = "Sky", Texture = new SerializableTexture("Backgrounds/Sky") });
+			Serialization.WriteObjectToFile(scenePath, scene);
+			// The welder goes where the README says, under a name with a backslash (which Mono maps in a whole path).
+			var bin = Path.GetDirectoryName(new Uri(typeof(GameProcess).Assembly.CodeBase).LocalPath);
+			System.Diagnostics.Process.Start("cp", string.Format("\"{0}\" \"{1}\"", Path.Combine(bin, "PngWelder.exe"), Path.Combine(game.Folder, "Tools\\PngWelder.exe"))).WaitForExit();
+			ToolScenes.Play(game, "key ShiftLeft+F8\n");
+			var layers = Path.Combine(game.Folder, "Layers", "A01_Study_Ext");
+			Assert.Contains("000_Sky.png", Directory.GetFiles(layers).Select(Path.GetFileName));
+			Assert.Empty(Directory.GetFiles(layers, "*_base.png").Concat(Directory.GetFiles(layers, "*_alpha.png")).Concat(Directory.GetFiles(game.Folder, "*Names.txt")));
+			// The captures are blank: the layer is clear but for the corners that the passes mark white.
+			using (var layer = new Bitmap(Path.Combine(layers, "000_Sky.png"))) {
+				Assert.Equal(new[] { Color.White.ToArgb(), 0 }, new[] { layer.GetPixel(0, 0).ToArgb(), layer.GetPixel(1, 1).ToArgb() });
+			}
+		}
+
+		[Fact]
 		public void ControlSlowsTimeTenfoldShiftAndTheMouseButtonSpeedItTenfold()
 		{
 			// Z (a cheat) takes a hint, which empties the charge; it fills in 30 s of game time. After 30 presses

@@ -11,6 +11,8 @@ namespace MM6.Tests
 	{
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "mm6-test-" + Guid.NewGuid().ToString("N"));
 		public string WorkingFolder;
+		// Runs the game on an X display of the stand-in display's size (xvfb-run), for what reads the screen.
+		public bool OnXDisplay;
 		public string Output = "";
 		public int ExitCode;
 
@@ -31,7 +33,8 @@ namespace MM6.Tests
 		public Process Start(params string[] args)
 		{
 			var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GameProcess).Assembly.CodeBase).LocalPath), "MM6.exe");
-			var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args)) {
+			var xvfb = OnXDisplay ? "-a -s \"-screen 0 1920x1080x24\" mono " : "";
+			var info = new ProcessStartInfo(OnXDisplay ? "xvfb-run" : "mono", xvfb + "\"" + exe + "\" " + string.Join(" ", args)) {
 				UseShellExecute = false,
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,

@@ -8,9 +8,20 @@ namespace Lime
 		// The fixed step of the run loop, in seconds of game time.
 		public const float FrameTime = 1 / 60f;
 		bool exitRequested;
+		Size windowSize;
 		public string Title { get; set; }
-		public Size WindowSize { get; set; }
 		public float FrameRate { get { return 1 / FrameTime; } }
+
+		// The window stands at the display's top left corner; the user32 stand-in reads its size (LIME_WINDOW_SIZE).
+		public Size WindowSize
+		{
+			get { return windowSize; }
+			set
+			{
+				windowSize = value;
+				System.Environment.SetEnvironmentVariable("LIME_WINDOW_SIZE", value.Width + "x" + value.Height);
+			}
+		}
 
 		public Application(object options)
 		{
