@@ -23,12 +23,16 @@ static class PngWelder
 						var c = colours.GetPixel(x, y);
 						var s = silhouette.GetPixel(x, y);
 						var alpha = (s.R + s.G + s.B) / 3;
-						Func<int, int> unblend = v => alpha == 0 ? 0 : Math.Min(255, v * 255 / alpha);
-						result.SetPixel(x, y, Color.FromArgb(alpha, unblend(c.R), unblend(c.G), unblend(c.B)));
+						result.SetPixel(x, y, Color.FromArgb(alpha, Unblend(c.R, alpha), Unblend(c.G, alpha), Unblend(c.B, alpha)));
 					}
 				}
 				result.Save(resultNames[i], ImageFormat.Png);
 			}
 		}
+	}
+
+	static int Unblend(int value, int alpha)
+	{
+		return alpha == 0 ? 0 : Math.Min(255, value * 255 / alpha);
 	}
 }
