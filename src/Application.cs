@@ -115,7 +115,7 @@ namespace MM6
 			var localizationDictionaryPath = exeDir + '\\' + localizationDictionaryFile;
 			// A Dictionary.txt beside the executable overrides the one in the asset bundle.
 			if (File.Exists(localizationDictionaryPath)) {
-				using (var stream = new FileStream(localizationDictionaryPath, FileMode.Open)) {
+				using (var stream = new FileStream(localizationDictionaryPath, FileMode.Open, FileAccess.Read)) {
 					Lime.Localization.Dictionary.ReadFromStream(stream);
 				}
 			} else if (AssetsBundle.Instance.FileExists(localizationDictionaryFile)) {
