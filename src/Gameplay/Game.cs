@@ -104,7 +104,7 @@ namespace MM6.Gameplay
 					// changes until the switch completes.
 					exitArea = CurrentLocation.TryFindExitArea(locationId);
 				}
-				if (exitArea != null)
+				if (exitArea != null && The.GameScreen != null)
 				{
 					ChangeLocation(exitArea);
 				}
