@@ -157,9 +157,10 @@ namespace MM6.Locations
 			var code = "\n";
 			foreach (var area in Location.Frame.Descendants<Area>()) {
 				if (!string.IsNullOrEmpty(area.WrongToolUseBBTText)) {
-					// Text is inserted without escaping, so a quote or backslash in a message ends
-					// up in the generated source unchanged.
-					code += string.Format("\t\t\t{0}.WrongToolUseBBTText = \"{1}\";\n", area.Id, area.WrongToolUseBBTText);
+					// Text is escaped so quotes, backslashes and line breaks survive in the generated
+					// source.
+					code += string.Format("\t\t\t{0}.WrongToolUseBBTText = \"{1}\";\n", area.Id, area.WrongToolUseBBTText
+						.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n"));
 				}
 			}
 			return code;
