@@ -105,7 +105,7 @@ namespace MM6.Gameplay.LocationPlugins
 
 			// Runs on every refresh while complete, so callers rely on the page index moving on
 			// before the next refresh.
-			if (columnIsComplete && IsPageComplete()) {
+			if (!IsComplete && columnIsComplete && IsPageComplete()) {
 				Location.Workflow.Add(TurnThePageTask());
 			}
 		}
@@ -277,7 +277,7 @@ namespace MM6.Gameplay.LocationPlugins
 				for (int i = 0; i < ItemsInColumnDefaultCount; i++) {
 					// For example, column 1 covers page slots 4 to 7.
 					var group = GetPageGroup(i + index * ItemsInColumnDefaultCount);
-					isColumnComplete = isColumnComplete && group.IsTaken;
+					isColumnComplete = isColumnComplete && (group == null || group.IsTaken);
 				}
 			}
 			return isColumnComplete || z;
@@ -531,7 +531,7 @@ namespace MM6.Gameplay.LocationPlugins
 			// A master page is complete once its single group is taken.
 			for (int i = 0; i < (IsMasterPage() ? 1 : ItemsOnPageCount); i++) {
 				var group = GetPageGroup(i);
-				result = result && group.IsTaken;
+				result = result && (group == null || group.IsTaken);
 			}
 			return result;
 		}
