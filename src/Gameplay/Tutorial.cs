@@ -109,7 +109,8 @@ namespace MM6.Gameplay
 				as TutorialHelpers.TutorialDelegate;
 
 			// The old step index carries over so a resumed tutorial continues at the same step.
-			int stateIndex = CurrentTutorial != null ? CurrentTutorial.StateIndex : 0;
+			int stateIndex = CurrentTutorial != null && CurrentTutorial.TutorialType == tutorialType
+				? CurrentTutorial.StateIndex : 0;
 			CurrentTutorial = new TutorialHelpers.TutorialData()
 			{
 				TutorialType = tutorialType,
@@ -134,7 +135,10 @@ namespace MM6.Gameplay
 					{
 						// Release the tutorial's location before clearing CurrentTutorial, since
 						// its id is needed for the lookup.
-						The.Game.Locations[CurrentTutorial.LocationId].TutorialRelease();
+						if (CurrentTutorial != null)
+						{
+							The.Game.Locations[CurrentTutorial.LocationId].TutorialRelease();
+						}
 						CurrentTutorial = null;
 					}
 
