@@ -198,6 +198,7 @@ namespace MM6.Locations
 
 				float savedRotation = Frame[dragData.Wheel.WidgetId].Rotation;
 				RotateWheel(dragData.Wheel, deltaAngle);
+				AffectOtherWheels(dragData.Wheel.Index, deltaAngle);
 				if (Frame[dragData.Wheel.WidgetId].Rotation != savedRotation) {
 					wheelRotationSfxTimer = 0.1f;
 				}
@@ -206,7 +207,7 @@ namespace MM6.Locations
 
 		/// <summary>
 		/// The linked wheels are turned from their saved base angles, so repeated calls in one drag
-		/// do not stack. This method is not called from the code shown here.
+		/// do not stack. This method is called from Update while a wheel is dragged.
 		/// </summary>
 		private void AffectOtherWheels(int rotatingWheelIndex, float deltaRotation)
 		{
