@@ -195,6 +195,7 @@ namespace MM6.Locations
 
 		void SkipPuzzle()
 		{
+			isSkipping = true;
 			Workflow.Add(SkipPuzzleTask());
 		}
 
@@ -401,6 +402,7 @@ namespace MM6.Locations
 			yield return Skip_CombineHawkTask();
 			yield return Skip_SetStonesTask();
 			Enable(ExitBack);
+			isSkipping = false;
 		}
 
 		IEnumerator<object> Skip_CombineBowTask()
