@@ -102,6 +102,10 @@ namespace MM6.Locations
 				isBlueCandleSet = true;
 				yield return Frame["BlueCandleAni"].Play("Start");
 			}
+			else if (tool.Id == "GreenCandle")
+			{
+				isGreenCandleSet = true;
+			}
 
 			if (!isGreenCandleSet || !isBlueCandleSet)
                 Enable(area);
