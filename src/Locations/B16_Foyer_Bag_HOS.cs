@@ -414,11 +414,13 @@ namespace MM6.Locations
 			// Incremented before playing, so the first touch plays "Soldiers01" and the marker
 			// never reads "Soldiers00".
 			soldiersCounter++;
+			if (soldiersCounter == 4) {
+				Disable(area);
+			}
 			yield return Frame["SoldiersAni"].Play("Soldiers{0:00}", soldiersCounter);
 			// The area stays active until the fourth touch, so the earlier touches can each add
 			// one soldier.
 			if (soldiersCounter == 4) {
-				Disable(area);
 				GetPlugin<HiddenObjectPlugin>().TakeItem(ToySoldiersSet);
 			}
 		}
