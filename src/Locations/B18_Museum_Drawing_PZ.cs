@@ -82,6 +82,8 @@ namespace MM6.Locations
 		[ProtoMember(109)]
 		private bool wereJournalPageShowed;
 
+		private int waitingTouches;
+
 		public static class Ids
 		{
 			public const string Id = "B18_Museum_Drawing_PZ";
@@ -735,9 +737,9 @@ namespace MM6.Locations
 
 		private IEnumerator<object> ResetPuzzleTask()
 		{
-			// Reset waits until it is the only task in Workflow, so no running fill can overwrite
-			// the restored colours after the reset.
-			while (Workflow.TaskCount > 1)
+			// Reset waits until it is the only task in Workflow apart from touches still waiting
+			// their turn, so no running fill can overwrite the restored colours after the reset.
+			while (Workflow.TaskCount - waitingTouches > 1)
 			{
 				yield return 0;
 			}
@@ -882,15 +884,17 @@ namespace MM6.Locations
 			// the automatic fills.
 			if (!isSkipping)
 			{
-				// Touching the same area again waits until this touch is the only task left, so
-				// two fills cannot run mixColor handlers on one widget at the same time. Touching
-				// a different area does not wait.
+				// Touching the same area again waits until every other task left is a touch
+				// waiting its turn, so two fills cannot run mixColor handlers on one widget at the
+				// same time. Touching a different area does not wait.
 				if (area.Id == previousTouchedAreaId)
 				{
-					while (Workflow.TaskCount > 1)
+					waitingTouches++;
+					while (Workflow.TaskCount > waitingTouches)
 					{
 						yield return 0;
 					}
+					waitingTouches--;
 				}
 
 				previousTouchedAreaId = area.Id;
