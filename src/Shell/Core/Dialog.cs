@@ -33,7 +33,12 @@ public class Dialog : Window
 			frame.RunAnimation(animation);
 			// AfterShow fires only once the show animation stops, so handlers assigned after
 			// construction still run when there is an animation.
+			bool shown = false;
 			frame.AnimationStopped += delegate() {
+				if (shown) {
+					return;
+				}
+				shown = true;
 				AfterShow.SafeInvoke();
 			};
 			frame.Update(0);
@@ -47,8 +52,14 @@ public class Dialog : Window
 		Hide();
 	}
 	
+	private bool isHiding;
+
 	protected void Hide(string animation = "Hide")
 	{
+		if (isHiding) {
+			return;
+		}
+		isHiding = true;
 		BeforeHide.SafeInvoke();
 		if (animation != null)
 		{
@@ -56,12 +67,14 @@ public class Dialog : Window
 			// Unlinking waits for the hide animation to end, so IsClosed stays false until then.
 			ParsedFrame.Widget.AnimationStopped += delegate() {
 				ParsedFrame.Widget.Unlink();
+				isHiding = false;
 				AfterHide.SafeInvoke();
 			};
 		}
 		else
 		{
 			ParsedFrame.Widget.Unlink();
+			isHiding = false;
 			AfterHide.SafeInvoke();
 		}
 	}
