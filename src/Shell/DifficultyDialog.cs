@@ -88,6 +88,7 @@ public class DifficultyDialog : Core.Dialog
 		// On the custom screen the close button returns to the preset view and does not close the
 		// dialog.
 		if (isCustomDifficultyScreen) {
+			isCustomDifficultyScreen = false;
 			scene._Dialog.RunAnimationDef();
 			return;
 		}
@@ -98,6 +99,7 @@ public class DifficultyDialog : Core.Dialog
 	[ButtonHandler ("@BtnBack")]
 	void BtnBackClick()
 	{
+		isCustomDifficultyScreen = false;
 		scene._Dialog.RunAnimationDef();
 	}
 
@@ -137,6 +139,7 @@ public class DifficultyDialog : Core.Dialog
 		// Custom starts from whichever preset was last chosen, since it edits the current
 		// Difficulty in place.
 		RefreshCustomSettingsCheckboxes();
+		isCustomDifficultyScreen = true;
 		scene._Dialog.RunAnimationCustom();
 		scene._BtnCasual._Check.RunAnimationOff();
 		scene._BtnAdvanced._Check.RunAnimationOff();
