@@ -103,7 +103,7 @@ namespace MM6.Shell.GameScreenHelpers
 				widget._Text.It.Text = text;
 				origin.It.Parent.PushNode(widget.It);
 				widget.RunAnimationShow();
-				widget.It.AnimationStopped += () => Shown.SafeInvoke();
+				widget.It.AnimationStopped += () => { if (!IsClosed) Shown.SafeInvoke(); };
 				origin.It.Parent.Update(0f);
 
 				// Silent bubbles live 0.6 s per character, capped at 5 s; 4 characters give 2.4 s.
