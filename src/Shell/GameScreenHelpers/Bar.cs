@@ -157,15 +157,19 @@ namespace MM6.Shell.GameScreenHelpers
 					}
 					// The inventory arrow buttons are refreshed after the move, once the final
 					// layout is known.
-					scene.It.AnimationStopped += () => { 
-						if (InventoryTab != null) {
-							if (GameScreen.Instance != null) {
-								InventoryTab.RefreshArrowButtons();
-							}
-						}
-					};
+					scene.It.AnimationStopped -= RefreshArrowsAfterMove;
+					scene.It.AnimationStopped += RefreshArrowsAfterMove;
 					lockRing.SetPosition(wantedPosition);
 					position = wantedPosition;
+				}
+			}
+		}
+
+		void RefreshArrowsAfterMove ()
+		{
+			if (InventoryTab != null) {
+				if (GameScreen.Instance != null) {
+					InventoryTab.RefreshArrowButtons();
 				}
 			}
 		}
