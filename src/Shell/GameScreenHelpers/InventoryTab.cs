@@ -403,11 +403,11 @@ namespace MM6.Shell.GameScreenHelpers
 					The.Game.ChangeLocation(slotData.ToolGroup.TopTool.CombineLocation);
 			}
 			else {
-				// The held tool is dropped first. Clicking the slot of that same id then only
+				// The held tool is dropped first. Clicking the slot of that same group then only
 				// returns the tool and picks up nothing.
 				string inCursorId = null;
 				if (The.Game.Cursor.Tool != null) {
-					inCursorId = The.Game.Cursor.Tool.Id;
+					inCursorId = The.Game.Cursor.Tool.GroupId;
 					DropTool();
 				}
 				if (inCursorId != slotData.ToolGroup.Id) {
