@@ -117,11 +117,14 @@ namespace MM6.Shell.GameScreenHelpers
 			lanternHint.RunAnimationUseHint();
 			// After the use effect ends, the ready state returns only if the hint has already
 			// recharged fully.
-			lanternHint.It.AnimationStopped += () => {
+			System.Action onStopped = null;
+			onStopped = () => {
+				lanternHint.It.AnimationStopped -= onStopped;
 				if (The.Game.HintCharge == 1f) {
 					lanternHint.RunAnimationReady();
 				}
 			};
+			lanternHint.It.AnimationStopped += onStopped;
 		}
 
 	}
