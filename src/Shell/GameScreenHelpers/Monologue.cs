@@ -42,7 +42,8 @@ namespace MM6.Shell.GameScreenHelpers
 		{
 			parsedFrame._Content.RunAnimationHidden();
 			yield return parsedFrame.RunAnimationShow();
-			foreach (CueData cue in cues) {
+			for (int i = 0; i < cues.Count; i++) {
+				CueData cue = cues[i];
 				if (cue.isNPC) {
 					parsedFrame._SpeechTab.RunAnimationNPC();
 				} else {
