@@ -19,6 +19,7 @@ namespace MM6.Shell.GameScreenHelpers
 		List<TabObjects.SilhouetteSlot> silhouetteSlots;
 		TabObjects.SlotMaster masterSlot;
 		Lamp lamp;
+		Dictionary<Widget, string> captionFormats = new Dictionary<Widget, string> ();
 
 		/// <summary>
 		/// Set on the first Update, so the slots are laid out again once the scene has its real
@@ -129,6 +130,7 @@ namespace MM6.Shell.GameScreenHelpers
 
 		public override void Show (bool immediately)
 		{
+			tabScene.It.AnimationStopped -= ClearUniqueContainer;
 			base.Show (immediately);
 			UpdateOverHUD ();
 			UpdateAppearance ();
@@ -166,7 +168,14 @@ namespace MM6.Shell.GameScreenHelpers
 			base.Hide (immediately);
 			// The unique container is emptied only after the hide animation ends, so OverHUD stays
 			// visible while the bar slides out.
-			tabScene.It.AnimationStopped += () => tabScene._UniqueContainer.It.Nodes.Clear ();
+			tabScene.It.AnimationStopped -= ClearUniqueContainer;
+			tabScene.It.AnimationStopped += ClearUniqueContainer;
+		}
+
+		void ClearUniqueContainer ()
+		{
+			tabScene.It.AnimationStopped -= ClearUniqueContainer;
+			tabScene._UniqueContainer.It.Nodes.Clear ();
 		}
 
 		void OnUniqueSlotClick(Widget sender)
@@ -356,7 +365,12 @@ namespace MM6.Shell.GameScreenHelpers
 			// The caption is looked up as "@Text" first, then "Text". Its localized text is a
 			// format string, and {0} is replaced by the localized group caption.
 			var caption = (slot.TryFind<Widget> ("@Text") ?? slot.TryFind<Widget> ("Text"));
-			caption.Text = String.Format(caption.Text.Localize(), group.Caption.Localize());
+			string format;
+			if (!captionFormats.TryGetValue (caption, out format)) {
+				format = caption.Text;
+				captionFormats [caption] = format;
+			}
+			caption.Text = String.Format(format.Localize(), group.Caption.Localize());
 		}
 
 		/// <summary>
