@@ -24,6 +24,7 @@ namespace MM6.Shell.MainMenuHelpers
 		private string playerName;
 		private bool isCaretMoving;
 		private bool isNameExistingMessageDisplaying;
+		private bool isTextInputApplied;
 		public System.Action Entered;
 		public System.Action Activated;
 		public System.Action EnterCancelled;
@@ -60,6 +61,7 @@ public Typewriter (TypeWriter_Ani scene)
 
 		public void Update(float delta) 
 		{
+			isTextInputApplied = false;
 			if (IsActive) {
 				textCursorTimer += delta;
 
@@ -140,7 +142,10 @@ public Typewriter (TypeWriter_Ani scene)
 			}
 			// Appends the platform's text input for this frame rather than the key id, so layout
 			// and case come from the OS.
-			playerName += Input.TextInput;
+			if (!isTextInputApplied) {
+				isTextInputApplied = true;
+				playerName += Input.TextInput;
+			}
 		}
 
 		private List<Widget> GetPressedLetterWidgets()
@@ -166,7 +171,7 @@ public Typewriter (TypeWriter_Ani scene)
 			foreach (var key in rusAdditionalKeys) {
 				// Russian letters sharing keys with punctuation are read from text input.
 				// Punctuation results are dropped, which keeps those characters out of names.
-				if (Input.WasKeyPressed(key) && playerName.Length < 16) {
+				if (Input.WasKeyPressed(key) && playerName.Length < 16 && !isTextInputApplied) {
 					var textInput = Input.TextInput;
 					foreach (var unusedChar in unusedChars) {
 						if (textInput == unusedChar) {
@@ -176,6 +181,7 @@ public Typewriter (TypeWriter_Ani scene)
 					}
 					if (!string.IsNullOrEmpty(textInput)) {
 						playerName += textInput;
+						isTextInputApplied = true;
 						isKeyApplied = true;
 					}
 				}
