@@ -26,10 +26,12 @@ namespace MM6.Toolbox
 				}
 			}
 			set { 
-				// Only new keys are added to pairs, in insertion order. For an existing key only
-				// the dictionary changes.
+				// Only new keys are added to pairs, in insertion order. For an existing key the
+				// last matching entry in pairs is replaced in place.
 				if (!dictionary.ContainsKey (key)) {
 					pairs.Add (new Pair{ Key = key, Value = value});
+				} else {
+					pairs [pairs.FindLastIndex (p => p.Key == key)] = new Pair{ Key = key, Value = value};
 				}
 				dictionary [key] = value;
 			}
