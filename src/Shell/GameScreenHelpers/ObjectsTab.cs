@@ -383,7 +383,7 @@ namespace MM6.Shell.GameScreenHelpers
 			HiddenObjectPlugin hOPlugin = location.GetHOPlugin ();
 			for (int i = 0; i < slots.Count; i++) {
 				var itemGroup = hOPlugin.GetPageGroup (i);
-				if (itemGroup.Id == groupId) {
+				if (itemGroup != null && itemGroup.Id == groupId) {
 					slot = slots [i].It;
 				}
 			}
