@@ -28,6 +28,15 @@ namespace MM6.Tests
 			Serialization.WriteObjectToFile(path, scene);
 		}
 
+		// A scene whose hide animation takes a moment, so that its buttons still take a click while it hides.
+		public static void WriteSlowToHide(string folder, string path)
+		{
+			var scene = new Frame("none");
+			scene.Markers.Add(new Marker { Id = "Hide", Frame = 0 });
+			scene.Markers.AddStopMarker("Hidden", 4);
+			Serialization.WriteObjectToFile(Path.Combine(folder, "Data.Desktop", path), scene);
+		}
+
 		// A location's scene: the nodes given and the other stones its code names, each of the kind its
 		// property names (a tool or item in the group of its id); exits not given lead to `to`.
 		public static void Write(string folder, Type location, string to, params Node[] nodes)

@@ -64,6 +64,15 @@ namespace MM6.Tests
 		}
 
 		[Fact]
+		public void YesClickedAgainWhileTheConfirmationHidesDeletesOnlyOneProfile()
+		{
+			var game = WithProfiles("A", "B", "C");
+			TestScenes.WriteSlowToHide(game.Folder, "Shell/Confirmation.scene");
+			var data = Run(game, "wait 1\nclick @BtnChangeProfile\nclick @BtnPlayer02\nclick @BtnDelete\nclick @BtnYes\nclick @BtnYes\nwait 1\n");
+			Assert.Equal(new[] { "A", "C" }, data.Profiles.Select(p => p.Name));
+		}
+
+		[Fact]
 		public void CustomDifficultyEditsTheChosenPresetAndKeepsTheChoices()
 		{
 			// The sliders' middles are 60.6 and 45 seconds.

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using Lime;
 using MM6.Gameplay;
 using MM6.Gameplay.TutorialHelpers;
 using Xunit;
@@ -12,15 +10,11 @@ namespace MM6.Tests
 		const string Play = "wait 1\nclick @BtnPlay\nwait 3\n";
 		static readonly string[] Args = { "--NoLauncher", "--NoSplash", "--NoEnterName", "--NoSecondIntro" };
 
-		// The story's start, with the tutorial overlay's scene, whose hide animation takes a moment, so that its
-		// buttons still take the click that closes it.
+		// The story's start, with the tutorial overlay's scene slow to hide.
 		internal static GameProcess Story()
 		{
 			var game = TestScenes.Story(new GameProcess());
-			var scene = new Frame("none");
-			scene.Markers.Add(new Marker { Id = "Hide", Frame = 0 });
-			scene.Markers.AddStopMarker("Hidden", 4);
-			Serialization.WriteObjectToFile(Path.Combine(game.Folder, "Data.Desktop", "Shell", "Tutorial.scene"), scene);
+			TestScenes.WriteSlowToHide(game.Folder, "Shell/Tutorial.scene");
 			return game;
 		}
 
