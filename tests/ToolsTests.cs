@@ -27,13 +27,16 @@ namespace MM6.Tests
 		public void BBTEditorModeIsOnlyOnBetweenF9AndF9AgainAndWritesTheLocationsWrongToolTexts()
 		{
 			var game = ToolScenes.AllLocations(new GameProcess());
-			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]Nothing" });
+			TestScenes.Write(ToolScenes.WorkingFolder(game), typeof(A02_Foyer), "A01_Study_Ext", new Area { Id = "TestArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]Nothing" },
+				new Area { Id = "QuoteArea", RequiredToolsString = "BirdSeed", WrongToolUseBBTText = "[9]A \"quote\" \\ and\nline" });
 			game.Run("wait 1\nkey F2\nkey F2\nkey F2\nkey F2\nclick @BtnPlay\nwait 3\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n" +
 				"key F9\nclick TestArea\nkey MouseMiddle\nwait 1\ntype  there\nclick @BtnOk\nwait 1\nkey F9\nclick TestArea\nkey MouseMiddle\nwait 1\nclick @Edit\n", ToolScenes.GameFlags);
 			Assert.Equal(new[] { "No visible widget to click: @Edit", "No visible widget to click: @Edit" }, TutorialTests.Misses(game));
 			var code = File.ReadAllText(Path.Combine(game.Folder, "MM6.Game", "Source", "BBTs", "Chapter_A", "A02_Foyer.cs"));
 			Assert.Contains("\tpublic sealed partial class A02_Foyer : Location\n", code);
 			Assert.Contains("\t\t\tTestArea.WrongToolUseBBTText = \"[9]Nothing there\";\n", code);
+			// Every area's text is written again, escaped as a C# string.
+			Assert.Contains("\t\t\tQuoteArea.WrongToolUseBBTText = \"[9]A \\\"quote\\\" \\\\ and\\nline\";\n", code);
 		}
 	}
 
