@@ -197,6 +197,25 @@ namespace MM6.Tests
 		}
 
 		[Fact]
+		public void BothCandlesOnTheCarouselsStandOpenTheWayToItsPuzzle()
+		{
+			// The carousel's close-up is the start location (F2); F1 gives each candle.
+			var game = ToolScenes.AllLocations(new GameProcess());
+			TestScenes.Write(game.WorkingFolder, typeof(B10a_Shed_Carousel_PZ), "A01_Study_Ext", new Area { Id = "UseCandlesArea", RequiredToolsString = "BlueCandle,GreenCandle" });
+			var path = Path.Combine(game.WorkingFolder, "Data.Desktop", "Warehouse");
+			var warehouse = Serialization.ReadObjectFromFile<Warehouse>(path);
+			foreach (var id in new[] { "BlueCandle", "GreenCandle" }) {
+				warehouse.Tools[id] = new Tool { Id = id, GroupId = id };
+			}
+			Serialization.WriteObjectToFile(path, warehouse);
+			var toTheCarousel = string.Concat(Enumerable.Repeat("key F2\n", Utils.GetAllLocationNames().IndexOf("B10a_Shed_Carousel_PZ") + 1));
+			game.Run("wait 1\n" + toTheCarousel + "click @BtnPlay\nwait 3\nkey F1\nwait 1\nclick BlueCandle\nwait 1\nkey F1\nwait 1\nclick GreenCandle\nwait 1\n" +
+				TutorialTests.Clicks("Slot01", "UseCandlesArea", "Slot02", "UseCandlesArea"), ToolScenes.GameFlags);
+			Assert.Empty(TutorialTests.Misses(game));
+			Assert.True(TutorialTests.SavedGame(game).Locations.B10a_Shed_Carousel_PZ["ExitToPuzzle"].Enabled);
+		}
+
+		[Fact]
 		public void APuzzlesSolveRechargesThenSkipsThePuzzleAndCompletesItsStep()
 		{
 			// Solve is clicked 3 seconds after the puzzle starts, too soon; the window closes 4 seconds later.
