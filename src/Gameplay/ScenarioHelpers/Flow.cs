@@ -318,8 +318,8 @@ namespace MM6.Gameplay.ScenarioHelpers
 
 		/// <summary>
 		/// Returns the earliest step in list order that is neither complete nor temporary. With
-		/// madeStep given, that first open step must also match it by IsSame, so a step ahead of an
-		/// open earlier one is never returned.
+		/// madeStep given, it is the earliest such step that matches it by IsSame, so a step made
+		/// ahead of an open earlier one is still found.
 		/// </summary>
 		public Step FindFirstUncompleteStep(Step madeStep = null)
 		{
