@@ -80,8 +80,8 @@ namespace MM6.Gameplay.LocationPlugins
                     exitNode.Enabled = false;
                 }
                 // Убираем стрелки к HO, в которых предметы собраны
-                HiddenObjectPlugin plugin2;
-                if (location.TryGetPlugin<HiddenObjectPlugin>(out plugin2) && plugin2.IsComplete) {
+                HiddenObjectPlugin hiddenObjectPlugin;
+                if (location.TryGetPlugin<HiddenObjectPlugin>(out hiddenObjectPlugin) && hiddenObjectPlugin.IsComplete) {
                     exitNode.Enabled = false;
                 }
             }

@@ -272,15 +272,15 @@ namespace MM6.Gameplay.LocationPlugins
 		public bool IsColumnComplete(int index)
 		{
 			var isColumnComplete = ItemsOnPageCount == ItemsOnPageDefaultCount;
-			var z = ItemsOnPageCount == 0;
-			if (isColumnComplete && !z) {
+			var isPageSizeZero = ItemsOnPageCount == 0;
+			if (isColumnComplete && !isPageSizeZero) {
 				for (int i = 0; i < ItemsInColumnDefaultCount; i++) {
 					// For example, column 1 covers page slots 4 to 7.
 					var group = GetPageGroup(i + index * ItemsInColumnDefaultCount);
 					isColumnComplete = isColumnComplete && (group == null || group.IsTaken);
 				}
 			}
-			return isColumnComplete || z;
+			return isColumnComplete || isPageSizeZero;
 		}
 
 		public void Complete()

@@ -45,8 +45,7 @@ namespace MM6.Gameplay.ScenarioHelpers
 		{
 			if (base.IsSame(step)) {
 				var s = (StepClick)step;
-				bool i = AreaId == s.AreaId;
-				return i;
+				return AreaId == s.AreaId;
 			}
 			return false;
 		}

@@ -45,8 +45,7 @@ namespace MM6.Gameplay.ScenarioHelpers
 			if (base.IsSame(step)) {
 				// The cast is safe because the base check already matched the type.
 				var s = (StepTake)step;
-				bool i = ToolId == s.ToolId;
-				return i;
+				return ToolId == s.ToolId;
 			}
 			return false;
 		}

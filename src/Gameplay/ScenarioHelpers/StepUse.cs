@@ -71,11 +71,10 @@ namespace MM6.Gameplay.ScenarioHelpers
 		{
 			if (base.IsSame(step)) {
 				var s = (StepUse)step;
-				var same1 = AreaId == s.AreaId;
+				var isSameArea = AreaId == s.AreaId;
 				// A null tool on this step matches any tool, so the matching is one-way.
-				var same2 = ToolId == null ? true : ToolId == s.ToolId;
-				bool i = same1 && same2;
-				return i;
+				var isSameTool = ToolId == null ? true : ToolId == s.ToolId;
+				return isSameArea && isSameTool;
 			}
 			return false;
 		}

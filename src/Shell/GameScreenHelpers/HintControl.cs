@@ -142,12 +142,12 @@ namespace MM6.Shell.GameScreenHelpers
 			{
 				Lamp.ShowUseHintEffect();
 				var plugin = The.Game.CurrentLocation.GetHOPlugin();
-				InteractiveHOPlugin plugin2 = null;
-				The.Game.CurrentLocation.TryGetPlugin(out plugin2);
+				InteractiveHOPlugin interactiveHOPlugin = null;
+				The.Game.CurrentLocation.TryGetPlugin(out interactiveHOPlugin);
 				// A hint that finds no target falls back to the scenario hint; interactive
 				// locations always use the scenario hint too.
 				bool runHint = plugin != null && plugin.TryRunHint(Lamp.ItemOnScanner);
-				var isScripted = (plugin2 != null);
+				var isScripted = (interactiveHOPlugin != null);
 				if (!runHint || isScripted)
 				{
 					The.Game.Scenario.RunHint();

@@ -64,12 +64,12 @@ namespace MM6.Shell.GameScreenHelpers.InventoryTabHelpers
 		/// </summary>
 		private static int GetActualToolsCountInGroup (ToolGroup actualToolGroup, List<Tool> toolsToWait)
 		{
-			int q = actualToolGroup.Tools.Count;
+			int count = actualToolGroup.Tools.Count;
 			foreach (string t in actualToolGroup.Tools) {
 				if (toolsToWait.Find ((Tool ttw) => ttw.Id == t) != null)
-					q--;
+					count--;
 			}
-			return q;
+			return count;
 		}
 
 		/// <summary>
