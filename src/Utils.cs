@@ -227,26 +227,26 @@ namespace MM6
 			{
 				Directory.CreateDirectory(directory);
 			}
-			string alphaFileName1 = null;
-			string baseFileName1 = null;
+			string baseFileName = null;
+			string alphaFileName = null;
 			int num = 0;
 			var renderChain = new RenderChain();
 			The.Game.CurrentLocation.Frame.AddToRenderChain(renderChain);
 			var nodes = from n in renderChain.Enumerate() where n is Lime.Image || n is DistortionMesh || n is ParticleEmitter select n;
-			var list1 = from n in nodes where ((n as Widget).Texture != null) select n;
-			var list2 = new List<string>();
-			var list3 = new List<string>();
-			foreach (var node in list1)
+			var texturedNodes = from n in nodes where ((n as Widget).Texture != null) select n;
+			var baseFileNames = new List<string>();
+			var alphaFileNames = new List<string>();
+			foreach (var node in texturedNodes)
 			{
 				var widget = node as Widget;
 				var blending = widget.Blending;
 				// The silhouette pass is saved to the "_alpha" path and the pass with the original
-				// blending to the "_base" path. Same-index entries of list2 and list3 belong
-				// together.
-				alphaFileName1 = Path.Combine(directory, string.Format("{0:D3}_{1}_base.png", (object)num, widget.Id ?? "null"));
-				baseFileName1 = Path.Combine(directory, string.Format("{0:D3}_{1}_alpha.png", (object)num, widget.Id ?? "null"));
-				list2.Add(alphaFileName1);
-				list3.Add(baseFileName1);
+				// blending to the "_base" path. Same-index entries of baseFileNames and
+				// alphaFileNames belong together.
+				baseFileName = Path.Combine(directory, string.Format("{0:D3}_{1}_base.png", num, widget.Id ?? "null"));
+				alphaFileName = Path.Combine(directory, string.Format("{0:D3}_{1}_alpha.png", num, widget.Id ?? "null"));
+				baseFileNames.Add(baseFileName);
+				alphaFileNames.Add(alphaFileName);
 				widget.Blending = Lime.Blending.Alpha;
 				widget.Shader = ShaderId.Silhuette;
 				widget.Update(0f);
@@ -257,7 +257,7 @@ namespace MM6
 				GameView.Instance.SwapBuffers();
 				// The capture reads screen pixels, so this gives the swapped frame time to appear.
 				Thread.Sleep(100);
-				SaveScreenShot(baseFileName1);
+				SaveScreenShot(alphaFileName);
 				widget.Blending = blending;
 				widget.Update(0f);
 				Renderer.BeginFrame();
@@ -266,23 +266,23 @@ namespace MM6
 				Renderer.EndFrame();
 				GameView.Instance.SwapBuffers();
 				Thread.Sleep(100);
-				SaveScreenShot(alphaFileName1);
+				SaveScreenShot(baseFileName);
 				++num;
 			}
 			if (!File.Exists("Tools\\PngWelder.exe"))
 				throw new FileNotFoundException("Файл не найден: Tools\\PngWelder.exe");
 			
-			var list4 = new List<string>();
-			foreach (var str in list2)
+			var resultFileNames = new List<string>();
+			foreach (var str in baseFileNames)
 			{
 				// For example, "007_Lamp_base.png" becomes "007_Lamp.png".
-				list4.Add(str.Replace("_base", ""));
+				resultFileNames.Add(str.Replace("_base", ""));
 			}
 			
 			// Written to the working directory, line-aligned by index for PngWelder.
-			list3.ToFile("alphaNames.txt");
-			list2.ToFile("baseNames.txt");
-			list4.ToFile("resultNames.txt");
+			alphaFileNames.ToFile("alphaNames.txt");
+			baseFileNames.ToFile("baseNames.txt");
+			resultFileNames.ToFile("resultNames.txt");
 			
 			// 0x40 is SEE_MASK_NOCLOSEPROCESS, which fills hProcess so the wait below has a
 			// handle. nShow 5 is SW_SHOW.
@@ -306,8 +306,8 @@ namespace MM6
 			File.Delete("alphaNames.txt");
 			File.Delete("baseNames.txt");
 			File.Delete("resultNames.txt");
-			list3.ForEach(s => File.Delete(s));
-			list2.ForEach(s => File.Delete(s));
+			alphaFileNames.ForEach(s => File.Delete(s));
+			baseFileNames.ForEach(s => File.Delete(s));
 		}
 		
 		static void SaveScreenShot(string fileName)
