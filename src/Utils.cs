@@ -39,8 +39,8 @@ namespace MM6
 
 		public static bool IsCombine(Location location)
 		{
-			CombineLocationPlugin closeupPlugin;
-			return location.TryGetPlugin(out closeupPlugin);
+			CombineLocationPlugin combinePlugin;
+			return location.TryGetPlugin(out combinePlugin);
 		}
 
 		public static List<string> GetAllLocationNames()

@@ -295,14 +295,14 @@ namespace MM6.Gameplay
 		private IEnumerator<object> DoStepTask(Step step, TaskResult<bool> isSuccess)
 		{
 			isSuccess.Value = true;
-			var currentLocationIsNotCombine = step.LocationId == The.Game.CurrentLocation.Id;
+			var isAtStepLocation = step.LocationId == The.Game.CurrentLocation.Id;
 			if (step is StepCompleteHO) {
-				var startable = The.Game.CurrentLocation.GetHOPlugin ();
-				if (startable != null && startable.Location.Id == step.LocationId) {
-					currentLocationIsNotCombine = true;
+				var hoPlugin = The.Game.CurrentLocation.GetHOPlugin ();
+				if (hoPlugin != null && hoPlugin.Location.Id == step.LocationId) {
+					isAtStepLocation = true;
 				}
 			}
-			if (currentLocationIsNotCombine) {
+			if (isAtStepLocation) {
 				yield return DoStepOnThisLocation (step, isSuccess);
 				yield break;
 			}
@@ -470,22 +470,22 @@ namespace MM6.Gameplay
 		/// </summary>
 		private IEnumerator<object> DoStepCompleteHO(StepCompleteHO step)
 		{
-			var ihop = The.Game.CurrentLocation.GetHOPlugin ();
+			var hoPlugin = The.Game.CurrentLocation.GetHOPlugin ();
 
-			var item = ihop.GetFirstUntakenItem ();
+			var item = hoPlugin.GetFirstUntakenItem ();
 			if (item != null) {
-				var itemloc = ihop.FindItemLocation (item);
+				var itemloc = hoPlugin.FindItemLocation (item);
 				if (itemloc != null) {
 					// Item in current location
 					if (itemloc == The.Game.CurrentLocation) {
 						var itemstone = The.Game.CurrentLocation [item.Id] as Item;
 						if (itemstone != null && !itemstone.IsTaken) {
 							// Item is fixed
-							var hider = ihop.GetHider (itemstone);
-							var combData = ihop.GetCombineData (itemstone);
+							var hider = hoPlugin.GetHider (itemstone);
+							var combData = hoPlugin.GetCombineData (itemstone);
 							if (hider != null) {
 								// Interactive object
-								ihop.ClickStone (hider);
+								hoPlugin.ClickStone (hider);
 								The.Game.CurrentLocation.GetPlugin<BehaviourPlugin> ().Click (hider);
 								yield return 0;
 							} else {
@@ -512,12 +512,12 @@ namespace MM6.Gameplay
 										The.Game.CurrentLocation.GetPlugin<BehaviourPlugin> ().TakeTool (combTool);
 									}
 									// Use tool on combineArea
-									ihop.ClickStone (combArea);
+									hoPlugin.ClickStone (combArea);
 									The.Game.CurrentLocation.GetPlugin<BehaviourPlugin> ().Click (combArea);
 									yield return 0;
 								} else {
 									// Just fixed item
-									ihop.ClickStone (itemstone);
+									hoPlugin.ClickStone (itemstone);
 									The.Game.CurrentLocation.GetPlugin<BehaviourPlugin> ().Click (itemstone);
 									yield return 0;
 								}

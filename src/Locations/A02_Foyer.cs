@@ -66,11 +66,11 @@ namespace MM6.Locations
         public override void Initialize()
         {
             base.Initialize();
-            var book = new HOSyncPlugin();
+            var hoSyncPlugin = new HOSyncPlugin();
             // Keeps the wrench on the foyer's "WrenchAni" in step with its taken state in the
             // table close-up.
-            book.SyncItem<A02a_Foyer_Table_CU>("WrenchAni", A02a_Foyer_Table_CU.Ids.Wrench);
-            AddPlugin(book);
+            hoSyncPlugin.SyncItem<A02a_Foyer_Table_CU>("WrenchAni", A02a_Foyer_Table_CU.Ids.Wrench);
+            AddPlugin(hoSyncPlugin);
 
             Disable(
                 ExitToRavenRoom, 

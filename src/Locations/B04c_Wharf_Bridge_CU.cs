@@ -120,7 +120,7 @@ namespace MM6.Locations
 		[TouchHandler(Ids.FaucetAreaB)]
 		[TouchHandler(Ids.FaucetAreaC)]
 		[TouchHandler(Ids.FaucetAreaD)]
-		IEnumerator<object> FaucetAreaATouch(Area area)
+		IEnumerator<object> FaucetPartAreaTouch(Area area)
 		{
 			Disable(area);
 			var id = area.Id.Substring(area.Id.Length - 1, 1);

@@ -69,10 +69,10 @@ namespace MM6.Locations
 			base.OnStateRefresh();
 			// This close-up completes only when the mop is taken and the right cabinet close-up is
 			// complete.
-			bool ho = The.Game.Locations.B17d_Museum_Cabinet_Right_CU.GetPlugin<MM6.Gameplay.LocationPlugins.CloseupPlugin>().IsComplete;
+			bool isRightCabinetComplete = The.Game.Locations.B17d_Museum_Cabinet_Right_CU.GetPlugin<MM6.Gameplay.LocationPlugins.CloseupPlugin>().IsComplete;
 			if (Mop.IsTaken)
 			{
-				if (ho)
+				if (isRightCabinetComplete)
 				{
 					// Completion is queued as a task that waits for the show task, so it does not
 					// cut into an ongoing animation.

@@ -608,9 +608,9 @@ namespace MM6.Locations
 			// The colour is interpolated linearly per channel and then truncated to a byte. For
 			// example, white to blue at factor 0.5 gives red 255 + 0.5 * (48 - 255) = 151.5,
 			// stored as 151. At factor 1 the result is exactly the end colour.
-			Vector3 difference = colorOne + factor * (colorTwo - colorOne);
+			Vector3 mixed = colorOne + factor * (colorTwo - colorOne);
 
-			result = new Color4((byte)difference.X, (byte)difference.Y, (byte)difference.Z, 255);
+			result = new Color4((byte)mixed.X, (byte)mixed.Y, (byte)mixed.Z, 255);
 
 			return result;
 		}

@@ -224,14 +224,14 @@ namespace MM6.Locations
 
             if (snapPosition != null)
             {
-                var isSet = false;
+                var isCorrect = false;
                 foreach (var fig in figures)
                 {
                     if (fig.OriginalPosition == snapPosition)
                     {
-                        isSet = widget.Id == fig.LargeId;
+                        isCorrect = widget.Id == fig.LargeId;
                         figure.IsSetToPlace = true;
-                        figure.IsPlaceCorrect = isSet;
+                        figure.IsPlaceCorrect = isCorrect;
                         fig.IsSlotBusy = true;
                         break;
                     }

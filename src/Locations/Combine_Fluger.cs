@@ -99,7 +99,7 @@ namespace MM6.Locations
 		}
 
 		[TouchHandler(Ids.UseOpenerArea)]
-		IEnumerator<object> CutRibbonAreaTouch(Kumquat.Area area, Kumquat.Tool tool)
+		IEnumerator<object> UseOpenerAreaTouch(Kumquat.Area area, Kumquat.Tool tool)
 		{
 			Disable(area);
 			if (cutIteration == 0) {

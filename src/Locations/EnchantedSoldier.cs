@@ -40,11 +40,11 @@ namespace MM6.Locations
 
 		void ExitBack()
 		{
-			var action = new ExitArea();
-			action.Id = "Exit";
+			var exitArea = new ExitArea();
+			exitArea.Id = "Exit";
 			// Returns to the location under this one in the stack rather than a fixed name.
-			action.ExitTo = The.Game.Locations.GetNameOfLocationUnderCurrent();
-			The.Game.ChangeLocation(action);
+			exitArea.ExitTo = The.Game.Locations.GetNameOfLocationUnderCurrent();
+			The.Game.ChangeLocation(exitArea);
 		}
 
 		IEnumerator<object> MonologueTakePaddleTask()

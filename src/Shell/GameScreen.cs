@@ -268,9 +268,9 @@ namespace MM6.Shell
 		[ButtonHandler("@BtnPuzzleReset")]
 		void BtnPuzzleResetClick()
 		{
-			var plugin = The.Game.CurrentLocation;
+			var location = The.Game.CurrentLocation;
 			PuzzlePlugin puzzlePlugin;
-			if (plugin.TryGetPlugin(out puzzlePlugin)) {
+			if (location.TryGetPlugin(out puzzlePlugin)) {
 				puzzlePlugin.ResetPuzzle();
 			}
 		}	

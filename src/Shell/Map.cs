@@ -41,9 +41,9 @@ namespace MM6.Shell
 			public readonly Widget MapSheet;
 			public readonly Widget Thumbs;
 
-			public ChapterData(Widget mapList, Widget thumbs)
+			public ChapterData(Widget mapSheet, Widget thumbs)
 			{
-				MapSheet = mapList;
+				MapSheet = mapSheet;
 				Thumbs = thumbs;
 			}
 		}

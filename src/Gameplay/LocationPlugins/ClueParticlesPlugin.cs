@@ -65,12 +65,12 @@ namespace MM6.Gameplay.LocationPlugins
 		{
 			highlightedStones.Clear();
 			
-			var isHODone = Location.GetHOPlugin() != null;
-			var isSoftHOOpened = Location.TryGetPlugin<InteractiveHOPlugin>();
+			var hasHOPlugin = Location.GetHOPlugin() != null;
+			var isInteractiveHO = Location.TryGetPlugin<InteractiveHOPlugin>();
 			var isItCobmine = Utils.IsCombine(Location);
 			// No sparkles in combine locations, after the hidden-object stage is set up, in an
 			// open interactive search, or when the difficulty setting turns them off.
-			if (!isItCobmine && !isHODone && !isSoftHOOpened && The.Profile.DifficultySettings.IsActiveAreasSparkle) {
+			if (!isItCobmine && !hasHOPlugin && !isInteractiveHO && The.Profile.DifficultySettings.IsActiveAreasSparkle) {
 				highlightedStones.AddRange(GetAreasOfInterest());
 				highlightedStones.AddRange(GetTools());
 				highlightedStones.AddRange(GetExitsToCloseup());
@@ -138,9 +138,9 @@ namespace MM6.Gameplay.LocationPlugins
 			foreach (var a in Location.Frame.Descendants<Area>()) {
 				var isVisible = a.Visible && a.Enabled;
 				// Only areas with act, grab or zoom cursors sparkle.
-				var cursor = a.CursorName == CursorType.Act.ToString() || a.CursorName == CursorType.Grab.ToString() || a.CursorName == CursorType.Zoom.ToString();
+				var hasSparkleCursor = a.CursorName == CursorType.Act.ToString() || a.CursorName == CursorType.Grab.ToString() || a.CursorName == CursorType.Zoom.ToString();
 				if (isVisible) {
-					if (cursor) {
+					if (hasSparkleCursor) {
 						list.Add(a.Id);
 					}
 				}

@@ -224,9 +224,8 @@ public Typewriter (TypeWriter_Ani scene)
 		private IEnumerator<object> ApplyNameTask()
 		{
 			scene._PlayerName.It.Text = playerName;
-			var trimmedPlayerName = playerName;
-			var isPlayerNameEmpty = string.IsNullOrEmpty (trimmedPlayerName);
-			var validPlayerName = trimmedPlayerName;
+			var isPlayerNameEmpty = string.IsNullOrEmpty (playerName);
+			var validPlayerName = playerName;
 			// Leading and trailing spaces are trimmed for the duplicate check and the saved name.
 			// The emptiness check uses the untrimmed text, so an all-space name is not treated as
 			// empty.

@@ -109,13 +109,13 @@ namespace MM6.Shell.GameScreenHelpers.InventoryTabHelpers
 				// AddNewSlots.
 				if (s.BtnPlus.Visible) {
 					s.BtnPlus.Opacity = slots [i].SlotPrototype._Container.Visible ? 1 : 0;
-					var isCombineSailToolEnabled = IsCombineToolEnabled (s.ToolGroup.TopTool);
+					var isCombineToolEnabled = IsCombineToolEnabled (s.ToolGroup.TopTool);
 					// Scrolling is requested only on the transition from disabled to enabled, not
 					// on every refresh.
-					if (isCombineSailToolEnabled && !s.BtnPlus.Enabled) {
+					if (isCombineToolEnabled && !s.BtnPlus.Enabled) {
 						s.IsScrollRequired = true;
 					}
-					s.BtnPlus.Enabled = isCombineSailToolEnabled;
+					s.BtnPlus.Enabled = isCombineToolEnabled;
 				}
 			}
 		}
