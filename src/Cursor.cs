@@ -57,7 +57,7 @@ namespace MM6
 			if (IsAnimated) {
 				if (cursorsFrame == null) {
 					cursorsFrame = new Frame(cursorsFrameFolderStr);
-					cursorsFrame.Layer = 99;
+					cursorsFrame.Layer = Shell.Core.Layers.Cursor;
 				}
 				// The handler and the push into The.World happen once; later calls only switch
 				// node visibility.

@@ -671,7 +671,7 @@ namespace MM6.Locations
 			wereFirstTextPartSkipped = false;
 
 			var pageText = (SimpleText) pageWidget["Text"];
-			pageText.Color = new Color4(0f, 0f, 0f);
+			pageText.Color = Color4.Black;
 			pageText.OverflowMode = TextOverflowMode.Ellipsis;
 			string locText = PreprocessText(text.Localize(), pageText);
 

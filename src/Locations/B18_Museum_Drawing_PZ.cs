@@ -427,7 +427,7 @@ namespace MM6.Locations
 				Area area = this[areaId] as Area;
 				area.RequiredToolsString = "BlueChalk,BrownChalk,GreenChalk,LilacChalk,RedChalk,YellowChalk";
 				string aniName = areaId.Substring(0, areaId.Length - 4);
-				Frame[aniName]["SubLayerImage"].Color = new Color4(255, 255, 255, 255);
+				Frame[aniName]["SubLayerImage"].Color = Color4.White;
 				Frame[aniName]["SubLayerImage"].Visible = false;
 			}
 
@@ -756,7 +756,7 @@ namespace MM6.Locations
 			{
 				Area area = this[areaId] as Area;
 				string aniName = areaId.Substring(0, areaId.Length - 4);
-				Frame[aniName]["SubLayerImage"].Color = new Color4(255, 255, 255, 255);
+				Frame[aniName]["SubLayerImage"].Color = Color4.White;
 				Frame[aniName]["SubLayerImage"].Visible = false;
 			}
 

@@ -11,7 +11,7 @@ namespace MM6.Shell
 		protected new MM6.Scenes.MainMenu scene { get { return (MM6.Scenes.MainMenu)base.scene; } }
 		private Typewriter typewriter;
 
-		public MainMenu() : base(new MM6.Scenes.MainMenu(), The.World, layer: 10)
+		public MainMenu() : base(new MM6.Scenes.MainMenu(), The.World, layer: Core.Layers.Interface)
 		{
 			typewriter = new Typewriter(scene._TypeWriter_Ani);
 			typewriter.Activated += DisableAllButtons;

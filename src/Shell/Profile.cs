@@ -29,7 +29,7 @@ public class Profiles : Core.Dialog
 		// At least one profile must remain, so deleting is blocked with only one.
 		scene._BtnDelete.It.Enabled = The.Application.AppData.Profiles.Count > 1;
 		// Five buttons exist, so at most five profiles can be created.
-		scene._BtnNew.It.Enabled = The.Application.AppData.Profiles.Count < 5;
+		scene._BtnNew.It.Enabled = The.Application.AppData.Profiles.Count < AppData.MaxProfiles;
 	}
 	
 	void UpdateProfileButton(Button button, int profileIndex)

@@ -29,7 +29,7 @@ namespace MM6.Shell
 			Instance = this;
 
 			frame = new Frame();
-			frame.Layer = 80;
+			frame.Layer = Core.Layers.CheatsMenu;
 			frame.PushToNode(The.GameScreen.GetOverHUDLayer());
 			frame.Updated += Update;
 			// Updated after hooking Update so the handler runs once before the first drawn frame.

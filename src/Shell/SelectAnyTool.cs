@@ -17,7 +17,7 @@ namespace MM6.Shell
 		public SelectAnyTool()
 		{
 			frame = new Frame();
-			frame.Layer = 80;
+			frame.Layer = Core.Layers.CheatsMenu;
 			frame.PushToNode(The.World);
 			// Capturing all input keeps clicks from reaching the scene underneath while the picker
 			// is open.

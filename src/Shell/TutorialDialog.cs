@@ -3,6 +3,7 @@ using Lime;
 using Sugar;
 using Sugar.Input;
 using MM6.Shell.Core;
+using MM6.Gameplay.TutorialHelpers;
 
 namespace MM6.Shell {
 public class TutorialDialog : Core.Dialog
@@ -45,14 +46,14 @@ public class TutorialDialog : Core.Dialog
 	{
 		// Selected is invoked without a null check, so it must be assigned before any button is
 		// clicked; 0 is no tutorial, 1 full, 2 features only.
-		Selected(0);
+		Selected(TutorialMode.Disabled);
 		Close();
 	}
 
 	[ButtonHandler ("@BtnNoTutorialDouble")]
 	void BtnNoDoubleClick()
 	{
-		Selected(0);
+		Selected(TutorialMode.Disabled);
 		Close();
 	}
 	
@@ -66,7 +67,7 @@ public class TutorialDialog : Core.Dialog
 	[ButtonHandler ("@BtnFeaturesTutorial")]
 	void BtnFeaturesClick()
 	{
-		Selected(2);
+		Selected(TutorialMode.FeatureOnly);
 		Close();
 	}
 }

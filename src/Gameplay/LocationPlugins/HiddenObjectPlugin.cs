@@ -52,7 +52,7 @@ namespace MM6.Gameplay.LocationPlugins
 		List<string> slaveLocations = new List<string>();
 
 		[ProtoMember(10)]
-		public int ItemsOnPageCount = 12;
+		public int ItemsOnPageCount = ItemsOnPageDefaultCount;
 
 		[ProtoMember(11)]
 		public Widget OverHUD;

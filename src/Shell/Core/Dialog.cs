@@ -20,7 +20,7 @@ public class Dialog : Window
 		get { return ParsedFrame.Widget.Parent == null; }
 	}
 
-	public Dialog(ParsedWidget parsedFrame, string animation = "Show") : base(parsedFrame, The.World, 10)
+	public Dialog(ParsedWidget parsedFrame, string animation = "Show") : base(parsedFrame, The.World, Layers.Interface)
 	{
 		Frame frame = parsedFrame.Widget as Frame;
 

@@ -437,8 +437,7 @@ namespace MM6.Shell.GameScreenHelpers
 		/// </summary>
 		private int GetMaxSlots()
 		{
-			var result = ((tab._Items.It.Width - 60) / 100).Round();
-			return result;
+			return ((tab._Items.It.Width - SlotXOffset) / SlotXInterval).Round();
 		}
 	}
 }

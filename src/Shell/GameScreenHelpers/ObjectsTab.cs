@@ -63,7 +63,7 @@ namespace MM6.Shell.GameScreenHelpers
 			var slotWidgetProto = tabScene._Slot.It;
 			// Twelve slots in three columns of four: layout and silhouette code map slot i to
 			// column i / 4 and row i % 4.
-			for (int i = 0; i < 12; i++) {
+			for (int i = 0; i < HiddenObjectPlugin.ItemsOnPageDefaultCount; i++) {
 				var slot = new TabObjects.Slot (slotWidgetProto.DeepCloneSafe<Widget> ());
 				slot.It.Id = String.Format ("Slot{0:00}", i);
 				slot.Visible = true;
@@ -238,8 +238,8 @@ namespace MM6.Shell.GameScreenHelpers
 			var sep = tabScene.It.Width / 2 - startPos.X;
 			for (int i = 0; i < slots.Count; i++) {
 				var slot = slots [i];
-				var col = i / 4;
-				var row = i % 4;
+				var col = i / HiddenObjectPlugin.ItemsInColumnDefaultCount;
+				var row = i % HiddenObjectPlugin.ItemsInColumnDefaultCount;
 				slot.It.Position = startPos + new Vector2 (sep * col, slot.It.Height * row);
 			}
 
@@ -297,8 +297,8 @@ namespace MM6.Shell.GameScreenHelpers
 						}
 
 						silhouetteSlot.Visible = true;
-						for (int j = 0; j < 4; ++j) {
-							slots[j + i * 4].Visible = false;
+						for (int j = 0; j < HiddenObjectPlugin.ItemsInColumnDefaultCount; ++j) {
+							slots[j + i * HiddenObjectPlugin.ItemsInColumnDefaultCount].Visible = false;
 						}
 					} else {
 						silhouetteSlot.Visible = false;
