@@ -138,8 +138,7 @@ namespace MM6.Gameplay
 		public bool IsChangeLocationAllowed()
 		{
 			// A pending exit means a change is already under way.
-			var isChangeLocationAllowed = CurrentLocation != null && CurrentLocation.CurrentExit == null;
-			return isChangeLocationAllowed;
+			return CurrentLocation != null && CurrentLocation.CurrentExit == null;
 		}
 
 		public void UpdateFromHUD(float delta)

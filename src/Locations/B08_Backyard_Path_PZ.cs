@@ -561,11 +561,9 @@ namespace MM6.Locations
 			{
 				var part = Frame["Part{0:00}", i];
 				GetPlugin<DragAndDropPlugin>().RegisterDraggableWidgets(part.Id);
-				Vector2 position = new Vector2();
-				position = part.Position;
 				// Start positions are appended each time this runs, so only the first eight
 				// entries are read by ResetPuzzle.
-				startPartsPositions.Add(position);
+				startPartsPositions.Add(part.Position);
 			}
 		}
 

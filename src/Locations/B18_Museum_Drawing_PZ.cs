@@ -593,8 +593,6 @@ namespace MM6.Locations
 
 		private Color4 MixColors(Color4 start, Color4 end, float factor)
 		{
-			Color4 result;
-
 			Vector3 colorOne;
 			colorOne.X = start.R;
 			colorOne.Y = start.G;
@@ -610,9 +608,7 @@ namespace MM6.Locations
 			// stored as 151. At factor 1 the result is exactly the end colour.
 			Vector3 mixed = colorOne + factor * (colorTwo - colorOne);
 
-			result = new Color4((byte)mixed.X, (byte)mixed.Y, (byte)mixed.Z, 255);
-
-			return result;
+			return new Color4((byte)mixed.X, (byte)mixed.Y, (byte)mixed.Z, 255);
 		}
 
 		private IEnumerator<object> FillPart(Area area, Tool tool)
