@@ -70,10 +70,8 @@ namespace MM6
 			{
 				GL.MultiTexCoord2(TextureUnit.Texture0, vertices[i].UV1.X, vertices[i].UV1.Y);
 				GL.MultiTexCoord2(TextureUnit.Texture1, vertices[i].UV2.X, vertices[i].UV2.Y);
-				GL.Vertex2(vertices[i].Pos);
-				// The color is set after Vertex2, so it applies to the next vertex and not to this
-				// one.
 				GL.Color4(vertices[i].Color);
+				GL.Vertex2(vertices[i].Pos);
 			}
 		}
 
