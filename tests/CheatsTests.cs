@@ -73,7 +73,10 @@ namespace MM6.Tests
 				Assert.Equal(new System.Drawing.Size(1024, 768), screenshot.Size);
 			}
 			Assert.Contains("Start location: A02_Foyer", game.Output);
-			Assert.Equal("A02_Foyer", TutorialTests.SavedGame(game).CurrentLocation.Id);
+			var foyer = TutorialTests.SavedGame(game).CurrentLocation;
+			Assert.Equal("A02_Foyer", foyer.Id);
+			// The wrench it keeps in step with the table close-up was not taken there.
+			Assert.False(foyer.IsFlagSet(Flags.TakeTool("Wrench")));
 		}
 
 		[Fact]

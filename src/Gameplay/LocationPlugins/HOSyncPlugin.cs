@@ -39,20 +39,20 @@ namespace MM6.Gameplay.LocationPlugins
 		}
 		
 		/// <summary>
-		/// On every entry each synced tool is taken, and the widget is hidden if the item was
-		/// already taken in the source location.
+		/// On every entry, each synced item already taken in the source location is marked taken
+		/// here and its widget is hidden.
 		/// </summary>
 		public override void OnEnter ()
 		{
 			base.OnEnter ();
 			foreach (var sync in syncs)
 			{
-				Location.SetFlag(Flags.TakeTool(sync.HOItemId));
 				var loc = The.Game.Locations[sync.LocationId];
 				// The cast throws if the node is not an Item.
 				var item = (Item)loc[sync.HOItemId];
 				if (item.IsTaken)
 				{
+					Location.SetFlag(Flags.TakeTool(sync.HOItemId));
 					Location.Frame[sync.WidgetId].Visible = false;
 				}
 			}
